@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Empty component; it adds no behaviour.
+/// </summary>
+[System.Serializable]
+public class GUIWorldConversions : MonoBehaviour
+{
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class MakeTrashCan : MonoBehaviour
+{
+
+  /// <summary>
+  /// Main is empty, so this component does nothing by itself.
+  /// </summary>
+  virtual public void Main()
+  {
+  }
+}

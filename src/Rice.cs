@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+[Serializable]
+public class Rice : MonoBehaviour
+{
+	public Utilities u = new Utilities();
+	public DirectoryInfo info = new DirectoryInfo("Assets/Resources");
+	public XMLLoad x = new XMLLoad();
+	public FileInfo[] fileInfo;
+	public string stringPattern;
+	public Texture[] textureArray;
+	public GameObject[] prefabArray;
+	
+	// Use this for initialization
+	public Rice() : base()
+	{
+		// Reads the folder at construction, so it depends on the working directory containing
+		// Assets/Resources.
+		fileInfo = info.GetFiles();
+		stringPattern = "_pf";
+		// Both arrays are sized to the count of files matching "_pf"; their slots start out empty.
+		textureArray = new Texture[u.GetResourcesCount((object) fileInfo, stringPattern)];
+		prefabArray = new GameObject[u.GetResourcesCount((object) fileInfo, stringPattern)];
+	}
+	
+	public virtual void Main()
+	{
+		print(Utilities.oSID);
+	}
+}

@@ -1,0 +1,310 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class Utilities
+{
+    public XMLLoad x;
+    public static string oSID;
+
+    public Utilities()
+    {
+        this.x = new XMLLoad();
+    }
+
+    /// <summary>
+    /// Counts the items in fileInfo whose string form contains stringPattern; the match is
+    /// case-sensitive.
+    /// </summary>
+    public virtual int GetResourcesCount(object fileInfo, string stringPattern)
+    {
+        string s = null;
+        int i = 0;
+        var enumerator = UnityRuntimeServices.GetEnumerator(fileInfo);
+        while (enumerator.MoveNext())
+        {
+            object obj = enumerator.Current;
+            s = obj.ToString();
+            UnityRuntimeServices.Update(enumerator, obj);
+            if (s.IndexOf(stringPattern) != -1)
+            {
+                i++;
+            }
+        }
+        return i;
+    }
+
+    public virtual bool Contains(string string2Check, string pattern2LookFor)
+    {
+        // True when the pattern appears anywhere in the string; an empty pattern always matches.
+        return ((string2Check.IndexOf(pattern2LookFor) == -1) ? 0 : 1) != 0;
+    }
+
+    /// <summary>
+    /// Returns the first space-separated word of the OS description.
+    /// </summary>
+    public static string DetermineOperatingSystem()
+    {
+        string s = null;
+        string t = null;
+        s = SystemInfo.operatingSystem.ToString();
+        string[] o1 = s.Split(new char[]
+        {
+            ' '
+        });
+        t = o1[0];
+        return t;
+    }
+
+    /// <summary>
+    /// Only the exact value "Windows" uses the backslash; any other value splits on '/'.
+    /// </summary>
+    public virtual string ParseOperatingSystemPath(string oSID, string stringToBeEdited)
+    {
+        string s = null;
+        string t;
+        if (oSID == "Windows")
+        {
+            s = GetFileNameFromPath("\\", stringToBeEdited);
+            t = s;
+        }
+        else
+        {
+            s = GetFileNameFromPath("/", stringToBeEdited);
+            t = s;
+        }
+        return t;
+    }
+
+    /// <summary>
+    /// Returns the text after the last delimiter, or the whole string if the delimiter is absent.
+    /// Only the first character of the delimiter is used.
+    /// </summary>
+    public virtual string GetFileNameFromPath(string delimiter, string stringToBeEdited)
+    {
+        string[] sa = null;
+        sa = stringToBeEdited.Split(new char[]
+        {
+            delimiter[0]
+        });
+        Debug.Log("test" + UnityRuntimeServices.GetTypeOf(sa));
+        string s = null;
+        s = sa[UnityScript.Lang.Extensions.get_length((System.Array)(sa)) - 1];
+        return s;
+    }
+
+    /// <summary>
+    /// Keeps the text before the first dot, so "a.b.png" becomes "a".
+    /// </summary>
+    public virtual string StripExtension(string fileNameWithExtension)
+    {
+        string[] sa = fileNameWithExtension.Split(new char[]
+        {
+            '.'
+        });
+        string s = null;
+        s = sa[0];
+        return s;
+    }
+
+    /// <summary>
+    /// Scales from a 1191-pixel reference width; e.g. on a 2382-wide screen, 100 becomes 200.
+    /// </summary>
+    public virtual float OffsetCoordinateByScaledWidth(float coordinate)
+    {
+        float f;
+        f = 0f;
+        float i = 1191;
+        f = Screen.width / i * coordinate;
+        return f;
+    }
+
+    /// <summary>
+    /// Reference height of 670; e.g. on a 1340-high screen, 100 becomes 200.
+    /// </summary>
+    public virtual float OffsetCoordinateByScaledHeight(float coordinate)
+    {
+        float f;
+        f = 0f;
+        float i = 670;
+        f = Screen.height / i * coordinate;
+        return f;
+    }
+
+    /// <summary>
+    /// Half extents of the screen around its centre: x and y are +/- half the height, z and w are
+    /// +/- half the width.
+    /// </summary>
+    public virtual Vector4 GetGuiTextureCoordinatesOfScreen()
+    {
+        return new Vector4
+        {
+            x = Screen.height * .5f,
+            y = Screen.height * .5f * -1,
+            z = Screen.width * .5f,
+            w = Screen.width * .5f * -1,
+        };
+    }
+
+    /// <summary>
+    /// Scales the coordinate from reference size to the real screen, then converts it to world
+    /// space.
+    /// </summary>
+    public virtual Vector3 ConvertGUIPointToWorldPoint(Vector3 coordinateToConvert)
+    {
+        Vector3 v3;
+        v3 = new Vector3();
+        v3 = ScaleScreenCoordinates(coordinateToConvert);
+        Vector3 vto;
+        vto = new Vector3();
+        vto = ConvertGUICoordinatestoWorldSpace(v3);
+        return vto;
+    }
+
+    public virtual Vector3 ScaleScreenCoordinates(Vector3 coordinateToScale)
+    {
+        Vector3 v3;
+        v3 = new Vector3();
+        v3 = new Vector3(OffsetCoordinateByScaledWidth(coordinateToScale.x), OffsetCoordinateByScaledHeight(coordinateToScale.y), coordinateToScale.z);
+        return v3;
+    }
+
+    public virtual Vector3 GetMaxScreenCoordinates()
+    {
+        Vector3 v;
+        v = new Vector3();
+        // A depth of 15 puts the point 15 units in front of the camera.
+        v = new Vector3(Screen.width, Screen.height, 15.0f);
+        Vector3 v1;
+        v1 = new Vector3();
+        v1 = ConvertGUICoordinatestoWorldSpace(v);
+        return v1;
+    }
+
+    public virtual Vector3 ConvertGUICoordinatestoWorldSpace(Vector3 coordinateToConvert)
+    {
+        Vector3 v;
+        v = new Vector3();
+        // Needs a camera tagged MainCamera; z must be the distance from the camera.
+        v = Camera.main.ScreenToWorldPoint(coordinateToConvert);
+        return v;
+    }
+
+    public virtual Vector3 GetObjectCenterFromUpperRight(Vector3 coordinate, float objectWidth, float objectHeight)
+    {
+        Vector3 v;
+        v = new Vector3();
+        // Shifts along x and z; y is left unchanged because objects lie on the x/z plane.
+        v = new Vector3(coordinate.x - objectWidth * .5f, coordinate.y, coordinate.z - objectHeight * .5f);
+        return v;
+    }
+
+    public virtual Vector3 GetSpawnPoint(Vector3 coordinate, float offsetX, float offsetY, float offsetZ)
+    {
+        Vector3 v;
+        v = new Vector3();
+        v = new Vector3(coordinate.x - offsetX, coordinate.y + offsetY, coordinate.z - offsetZ);
+        return v;
+    }
+
+    public virtual GameObject CreateSpawnedObject(Hashtable xmlhashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID, Vector3 spawnWorldPoint)
+    {
+        return (GameObject)UnityEngine.Object.Instantiate(Resources.Load(x.GetValueFromTier6(xmlhashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "prefabname", 0) as string, typeof(GameObject)), spawnWorldPoint, Quaternion.identity);
+    }
+
+    public virtual void DestroyLastSpawnedObject(GameObject lastSpawnedObject, Vector3 spawnWorldPoint)
+    {
+        // Destroys the object only when its x and z match the spawn point exactly; a moved object
+        // is kept.
+        if (lastSpawnedObject != null)
+            if (lastSpawnedObject.transform.position.x == spawnWorldPoint.x)
+                if (lastSpawnedObject.transform.position.z == spawnWorldPoint.z)
+                    UnityEngine.Object.Destroy(lastSpawnedObject);
+    }
+
+    public virtual Vector2 GetCategoryPosition(Hashtable xmlHashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID, string tier6Tag, int Tier6ID)
+    {
+        float x;
+        x = 0f;
+        float y;
+        y = 0f;
+        Vector2 v2;
+        v2 = new Vector2();
+        Vector2 temp = default(Vector2);
+        // Any tag other than "pos" returns (0, 0).
+        if (tier6Tag == "pos")
+        {
+            x = float.Parse(this.x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "posx", 0) as string);
+            Boo.Lang.Builtins.print("coordinate 1" + x);
+            y = float.Parse(this.x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "posy", 0) as string);
+            Boo.Lang.Builtins.print("coordinate 2" + y);
+            v2 = new Vector2(x, y);
+            temp = v2;
+        }
+        return temp;
+    }
+
+    public virtual UnityScript.Lang.Array GetItemColor(Hashtable xmlHashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID)
+    {
+        string s1 = null;
+        s1 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "color1", 0) as string;
+        string s2 = null;
+        s2 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "color2", 0) as string;
+        string s3 = null;
+        s3 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "primary", 0) as string;
+        // Order: color1, color2, primary.
+        return new UnityScript.Lang.Array(new object[]
+        {
+            s1, s2, s3
+        });
+    }
+
+    public virtual Vector2 GetItemUVTile(Hashtable xmlHashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID)
+    {
+        Vector2 tile;
+        tile = new Vector2();
+        tile = new Vector2(float.Parse(x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "uvtilex", 0) as string), float.Parse(x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "uvtiley", 0) as string));
+        return tile;
+    }
+
+    public virtual Color GetSwatchColor(Hashtable xmlHashtable, string swatchName)
+    {
+        // Looks the swatch up by name; the channels are read as 0-1 floats.
+        int num = x.GetTier4ID(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", swatchName);
+        return new Color(float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", num, "red", 0) as string), float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", num, "green", 0) as string), float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", num, "blue", 0) as string));
+    }
+
+    /// <summary>
+    /// Returns the index of the largest value, or -1 for an empty array. On ties the first index
+    /// wins, and every element must parse as an int.
+    /// </summary>
+    public virtual int ArrayMax(UnityScript.Lang.Array arr)
+    {
+        int f;
+        if (arr.length == 0)
+        {
+            f = -1;
+        }
+        else
+        {
+            int maxIndex = 0;
+            int max = int.Parse(arr[0] as string);
+            for (int i = 1; (i < arr.length); i++)
+            {
+                if ((int.Parse(arr[i] as string) > max))
+                {
+                    max = int.Parse(arr[i] as string);
+                    maxIndex = i;
+                }
+            }
+            f = maxIndex;
+        }
+        return f;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
