@@ -30,7 +30,7 @@ public class ToSwimScript : MonoBehaviour
         this.iteration = 1;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         // Records the current scene name in PlayerPrefs under "Level".
         PlayerPrefs.SetString("Level", Application.loadedLevelName);
@@ -38,7 +38,7 @@ public class ToSwimScript : MonoBehaviour
         this.bgImage.guiTexture.texture = Resources.Load("art_swim_splash_tx") as Texture2D;
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         // A fresh Doll and Utilities are made every frame, so anything stored on these instances
         // does not carry over between frames; shared state lives in Doll's static fields.
@@ -128,7 +128,7 @@ public class ToSwimScript : MonoBehaviour
         // Keeps counting after preloading; the counter is not read again once preloaded is true.
         this.iteration = this.iteration + 1;
     }
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -29,14 +29,14 @@ public class ToTVScript : MonoBehaviour
         this.iteration = 1;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         PlayerPrefs.SetString("Level", Application.loadedLevelName);
         this.bgImage = GameObject.Find("Background Image");
         this.bgImage.guiTexture.texture = Resources.Load("art_tv_splash_tx") as Texture2D;
     }
 
-    public override void Update()
+    public virtual void Update()
     {
         d = new Doll();
         u = new Utilities();
@@ -62,7 +62,7 @@ public class ToTVScript : MonoBehaviour
         }
         this.iteration += 1;
     }
-    public override void Main()
+    public virtual void Main()
     {
     }
 

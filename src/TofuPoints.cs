@@ -27,7 +27,7 @@ public class TofuPoints : MonoBehaviour
     {
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         var d = new Doll();
         // The base is taken once, when the script starts; Update rebuilds the total from this base
@@ -37,7 +37,7 @@ public class TofuPoints : MonoBehaviour
         this.points.guiText.material.color = new Color(0.784f, 1, 0.537f);
     }
 
-    public override void Update()
+    public virtual void Update()
     {
 
         this.tofuPoints = savedTofuPoints;
@@ -66,7 +66,7 @@ public class TofuPoints : MonoBehaviour
         Doll.tofuPoints = this.tofuPoints;
     }
 
-    public override void Main()
+    public virtual void Main()
     {
         // Keeps the counter and its background alive when scenes change.
         DontDestroyOnLoad(this);

@@ -1,0 +1,425 @@
+// Stand-in for Unity's engine (UnityEngine), which cannot run here: objects, game objects and the
+// components the game's scripts use. Drawing, sound and physics are plain holders of values.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        public string name = "";
+        internal bool destroyed;
+
+        static bool IsNull(Object o) => (object)o == null || o.destroyed;
+        public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public static implicit operator bool(Object o) => !IsNull(o);
+        public override bool Equals(object o) => o is Object other ? this == other : o == null && destroyed;
+        public override int GetHashCode() => base.GetHashCode();
+        public override string ToString() => name + " (" + GetType().FullName + ")";
+
+        /// <summary>Destroyed at the end of the frame, as in Unity.</summary>
+        public static void Destroy(Object o) { if (!IsNull(o)) Player.pendingDestroy.Add(o); }
+        public static void DontDestroyOnLoad(Object o)
+        {
+            GameObject go = o is Component c ? c.gameObject : o as GameObject;
+            if (go != null) go.keptOnLoad = true;
+        }
+        public static Object Instantiate(Object original) => Instantiate(original, Vector3.zero, Quaternion.identity, false);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, position, rotation, true);
+        static Object Instantiate(Object original, Vector3 position, Quaternion rotation, bool place)
+        {
+            if (!(original is GameObject source)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject clone = new GameObject(source.name + "(Clone)", true);
+            clone.tag = source.tag;
+            foreach (Component c in source.components)
+            {
+                Component copy = (Component)c.MemberwiseClone();
+                copy.gameObject = clone;
+                copy.CopiedFrom(c);
+                clone.components.Add(copy);
+            }
+            clone.transform = (Transform)clone.components[0];
+            if (place) { clone.transform.position = position; clone.transform.rotation = rotation; }
+            Player.Register(clone);
+            return clone;
+        }
+    }
+
+    public sealed class GameObject : Object
+    {
+        public string tag = "Untagged";
+        internal List<Component> components = new List<Component>();
+        internal bool keptOnLoad;
+        internal bool isTemplate;
+        public Transform transform;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            Player.Register(this);
+            foreach (Type t in components) AddComponent(t);
+        }
+        internal GameObject(string name, bool bare)
+        {
+            this.name = name;
+            transform = new Transform { gameObject = this };
+            this.components.Add(transform);
+        }
+
+        public GameObject gameObject => this;
+        public Component AddComponent(Type type)
+        {
+            Component c = (Component)Activator.CreateInstance(type);
+            c.gameObject = this;
+            components.Add(c);
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+            if (!isTemplate) Player.Added(c);
+            return c;
+        }
+        public Component AddComponent(string className) => AddComponent(Player.FindType(className));
+        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
+        public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+        public Component GetComponent(string type) => GetComponent(Player.FindType(type));
+        public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+        internal IEnumerable<MonoBehaviour> Behaviours => components.OfType<MonoBehaviour>().ToList();
+
+        public Renderer renderer => GetComponent<Renderer>();
+        public GUITexture guiTexture => GetComponent<GUITexture>();
+        public GUIText guiText => GetComponent<GUIText>();
+        public Animation animation => GetComponent<Animation>();
+        public Collider collider => GetComponent<Collider>();
+        public Rigidbody rigidbody => GetComponent<Rigidbody>();
+        public AudioSource audio => GetComponent<AudioSource>();
+        public Camera camera => GetComponent<Camera>();
+
+        public static GameObject Find(string name) => Player.live.FirstOrDefault(g => g.name == name && !g.destroyed);
+        public static GameObject FindWithTag(string tag) => Player.live.FirstOrDefault(g => g.tag == tag && !g.destroyed);
+        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            GameObject g = new GameObject(type.ToString(), typeof(MeshRenderer), typeof(BoxCollider));
+            return g;
+        }
+    }
+
+    public class Component : Object
+    {
+        public GameObject gameObject;
+        internal virtual void CopiedFrom(Component original) { }
+        public Transform transform => gameObject.transform;
+        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public new string name { get => gameObject.name; set => gameObject.name = value; }
+        public Renderer renderer => gameObject.renderer;
+        public GUITexture guiTexture => gameObject.guiTexture;
+        public GUIText guiText => gameObject.guiText;
+        public Animation animation => gameObject.animation;
+        public Collider collider => gameObject.collider;
+        public Rigidbody rigidbody => gameObject.rigidbody;
+        public AudioSource audio => gameObject.audio;
+        public Camera camera => gameObject.camera;
+        public Component GetComponent(Type type) => gameObject.GetComponent(type);
+        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
+    }
+
+    public class Transform : Component
+    {
+        Quaternion rot = Quaternion.identity;
+        public Vector3 position;
+        public Vector3 localScale = Vector3.one;
+        public Vector3 localPosition { get => position; set => position = value; }
+        public Quaternion rotation { get => rot; set => rot = value.Normalized(); }
+        public Quaternion localRotation { get => rotation; set => rotation = value; }
+        public void Rotate(float x, float y, float z) => rotation = rot * Quaternion.Euler(x, y, z);
+        public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
+        public void Translate(Vector3 v) => position = position + Rotated(v);
+        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
+        Vector3 Rotated(Vector3 v)
+        {
+            Quaternion p = rot * new Quaternion(v.x, v.y, v.z, 0) * new Quaternion(-rot.x, -rot.y, -rot.z, rot.w);
+            return new Vector3(p.x, p.y, p.z);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started;
+        public static void print(object message) => Debug.Log(message);
+        public Coroutine StartCoroutine(IEnumerator routine) => Player.StartCoroutine(this, routine);
+    }
+
+    public class Coroutine { }
+
+    public class YieldInstruction { }
+
+    public class WaitForSeconds : YieldInstruction
+    {
+        internal float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+    }
+
+    public class Material : Object
+    {
+        public Shader shader;
+        public Color color = Color.white;
+        public Texture mainTexture;
+        public Vector2 mainTextureOffset;
+        public Vector2 mainTextureScale = Vector2.one;
+        public Material() { }
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; name = source.name; }
+        public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
+        public void SetTextureScale(string propertyName, Vector2 scale) { if (propertyName == "_MainTex") mainTextureScale = scale; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public Material[] materials = new Material[] { new Material() };
+        public Material material { get => materials[0]; set => materials[0] = value; }
+        internal override void CopiedFrom(Component original) => materials = materials.Select(m => m == null ? null : new Material(m)).ToArray();
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; protected set; }
+        public virtual int height { get; protected set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        Color[] pixels;
+        public Texture2D(int width, int height)
+        {
+            this.width = width; this.height = height;
+            pixels = new Color[width * height];
+        }
+        /// <summary>All pixels, row by row from the bottom.</summary>
+        public Color[] GetPixels() => (Color[])pixels.Clone();
+        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
+        {
+            Color[] block = new Color[blockWidth * blockHeight];
+            for (int row = 0; row < blockHeight; row++)
+                Array.Copy(pixels, (y + row) * width + x, block, row * blockWidth, blockWidth);
+            return block;
+        }
+        public Color GetPixel(int x, int y) => pixels[y * width + x];
+        public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
+        public void SetPixels(Color[] colors) => SetPixels(0, 0, width, height, colors);
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            for (int row = 0; row < blockHeight; row++)
+                Array.Copy(colors, row * blockWidth, pixels, (y + row) * width + x, blockWidth);
+        }
+        public void Apply() { }
+    }
+
+    public class Font : Object { }
+
+    public class AudioClip : Object { }
+
+    public class TextAsset : Object
+    {
+        public string text;
+        public override string ToString() => text;
+    }
+
+    public class GUIText : Behaviour
+    {
+        public string text = "";
+        public Font font;
+        Material mat;
+        public Material material { get => mat ??= new Material(); set => mat = value; }
+        public Vector2 pixelOffset;
+        public TextAnchor anchor;
+        public TextAlignment alignment;
+        internal override void CopiedFrom(Component original) { if (mat != null) mat = new Material(mat); }
+    }
+
+    public class GUITexture : Behaviour
+    {
+        public Texture texture;
+        public Rect pixelInset;
+        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1;
+        /// <summary>No sound device: records what was played.</summary>
+        public AudioClip lastPlayed;
+        public void Play() => lastPlayed = clip;
+    }
+
+    public class Rigidbody : Component
+    {
+        public bool useGravity = true;
+        public bool freezeRotation;
+        public bool isKinematic;
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public void MovePosition(Vector3 position) => transform.position = position;
+    }
+
+    public class Collider : Component
+    {
+        public bool isTrigger;
+        public bool enabled = true;
+        public virtual bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+        {
+            hitInfo = default;
+            return false;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+        /// <summary>World-space box: the unit box scaled by localScale, rotation left out.</summary>
+        internal void Bounds(out Vector3 min, out Vector3 max)
+        {
+            Vector3 s = transform.localScale, c = transform.position + center;
+            Vector3 half = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) * 0.5f;
+            min = c - half; max = c + half;
+        }
+        internal bool Overlaps(BoxCollider other)
+        {
+            Bounds(out Vector3 a0, out Vector3 a1);
+            other.Bounds(out Vector3 b0, out Vector3 b1);
+            return a0.x <= b1.x && b0.x <= a1.x && a0.y <= b1.y && b0.y <= a1.y && a0.z <= b1.z && b0.z <= a1.z;
+        }
+        public override bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+        {
+            hitInfo = default;
+            Bounds(out Vector3 min, out Vector3 max);
+            float near = 0, far = distance;
+            float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+            float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(d[i]) < 1e-8f) { if (o[i] < lo[i] || o[i] > hi[i]) return false; continue; }
+                float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+                if (near > far) return false;
+            }
+            hitInfo = new RaycastHit { distance = near, point = ray.GetPoint(near), collider = this };
+            return true;
+        }
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length = 1;
+        public WrapMode wrapMode = WrapMode.Once;
+    }
+
+    public class AnimationState
+    {
+        public string name;
+        public float length;
+        public WrapMode wrapMode;
+        public float time;
+        internal bool playing;
+        public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
+        public bool enabled => playing;
+    }
+
+    /// <summary>Named clips; a queued clip starts when the clips before it have ended.</summary>
+    public class Animation : Behaviour, IEnumerable
+    {
+        List<AnimationState> states = new List<AnimationState>();
+        List<string> queue = new List<string>();
+        internal override void CopiedFrom(Component original)
+        {
+            states = states.Select(s => new AnimationState { name = s.name, length = s.length, wrapMode = s.wrapMode, time = s.time, playing = s.playing }).ToList();
+            queue = new List<string>(queue);
+        }
+        public void AddClip(AnimationClip clip, string newName) => states.Add(new AnimationState { name = newName, length = clip.length, wrapMode = clip.wrapMode });
+        public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
+        public IEnumerator GetEnumerator() => states.GetEnumerator();
+        public bool isPlaying => states.Any(s => s.playing);
+        public bool IsPlaying(string name) => this[name]?.playing == true;
+        public bool Play(string name)
+        {
+            AnimationState state = this[name];
+            if (state == null) return false;
+            foreach (AnimationState s in states) if (s != state) { s.playing = false; s.time = 0; }
+            if (!state.playing) state.time = 0;
+            state.playing = true;
+            return true;
+        }
+        public void CrossFade(string name) => Play(name);
+        public void PlayQueued(string name)
+        {
+            if (!isPlaying) Play(name);
+            else if (!queue.Contains(name)) queue.Add(name);
+        }
+        public void CrossFadeQueued(string name) => PlayQueued(name);
+
+        /// <summary>Advances the playing clip; a Once clip stops at the end of its cycle.</summary>
+        internal void Advance(float deltaTime)
+        {
+            foreach (AnimationState s in states.Where(s => s.playing).ToList())
+            {
+                float before = s.time;
+                s.time += deltaTime;
+                if (s.wrapMode != WrapMode.Loop && s.length > 0 && Math.Floor(s.time / s.length) > Math.Floor(before / s.length))
+                {
+                    s.playing = false;
+                    s.time = 0;
+                    if (queue.Count > 0) { string next = queue[0]; queue.RemoveAt(0); Play(next); }
+                }
+            }
+        }
+    }
+
+    /// <summary>Looks straight down the y axis: screen x is world x, screen y is world z, and the
+    /// depth is the distance below the camera.</summary>
+    public class Camera : Behaviour
+    {
+        public float orthographicSize = 5;
+        public bool orthographic = true;
+        public static Camera main => GameObject.FindWithTag("MainCamera")?.camera;
+        float UnitsPerPixel => 2 * orthographicSize / Screen.height;
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            Vector3 c = transform.position;
+            return new Vector3(c.x + (p.x - Screen.width / 2f) * UnitsPerPixel, c.y - p.z, c.z + (p.y - Screen.height / 2f) * UnitsPerPixel);
+        }
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 c = transform.position;
+            return new Vector3((p.x - c.x) / UnitsPerPixel + Screen.width / 2f, (p.z - c.z) / UnitsPerPixel + Screen.height / 2f, c.y - p.y);
+        }
+        public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), new Vector3(0, -1, 0));
+    }
+
+    public class ScriptableObject : Object { }
+}
