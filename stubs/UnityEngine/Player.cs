@@ -32,6 +32,9 @@ namespace UnityEngine
         public static List<Exception> Errors = new List<Exception>();
         public static Action<string> LevelLoaded;
 
+        /// <summary>The live GUITexts, in the order they were made.</summary>
+        public static List<GUIText> Texts() => live.Where(g => g).Select(g => g.guiText).Where(t => t).ToList();
+
         public static void RegisterLevel(string name, Action build) => builders[name] = build;
 
         /// <summary>Clears every object, the time, input, screen and saved-preference state.</summary>

@@ -107,7 +107,7 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (path == null || Application.dataPath == null) return null;
-            if (!cache.TryGetValue(path, out Object asset) || !asset) cache[path] = asset = Read(path);
+            if (!cache.TryGetValue(path, out Object asset) || ((object)asset != null && !asset)) cache[path] = asset = Read(path);
             return asset != null && type.IsInstanceOfType(asset) ? asset : null;
         }
         static Object Read(string path)
