@@ -7,7 +7,7 @@ using UnityScript.Lang;
 public class Utilities
 {
     public XMLLoad x;
-    public static string oSID;
+    public static string oSID = DetermineOperatingSystem();
 
     public Utilities()
     {

@@ -10,6 +10,8 @@ public static class Engine
     public static void Reset()
     {
         Player.Reset();
+        Player.SetPlayerPrefsFile(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.txt"));
+        System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.txt"));
         XMLLoad.xmlHashtable = null;
         Doll.celHashtable = null;
         Doll.tempCelHashtable = new Hashtable();
@@ -18,6 +20,9 @@ public static class Engine
         Doll.tofuPoints = 0;
         Doll.vital1 = Doll.vital2 = Doll.vital3 = Doll.vital4 = Doll.vital5 = Doll.vital6 = Doll.vital7 = Doll.vital8 = Doll.vital9 = 0;
     }
+
+    /// <summary>Reads the shipped uiInit into the game's table, as AlphaOmegaScript does.</summary>
+    public static Hashtable LoadTable() => XMLLoad.xmlHashtable = new XMLLoad().ReadXMLIntoHashTable("uiInit");
 
     public static Texture2D Filled(int width, int height, Color color)
     {
