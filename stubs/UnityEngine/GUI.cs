@@ -106,8 +106,17 @@ namespace UnityEngine
 
         public static void BeginGroup(Rect position) => PushArea(position, Vector2.zero);
         public static void EndGroup() => PopArea();
+        /// <summary>The scroll position is kept inside the content; a click on the vertical scroll
+        /// bar's track pages the view up or down.</summary>
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
         {
+            float bar = skin.verticalScrollbar.fixedWidth, most = viewRect.height - position.height;
+            scrollPosition.y = Mathf.Max(0, Mathf.Min(most, scrollPosition.y));
+            if (most > 0 && Hit(new Rect(position.x + position.width - bar, position.y, bar, position.height), out Vector2 p))
+            {
+                float thumb = Absolute(position).y + scrollPosition.y / viewRect.height * position.height;
+                scrollPosition.y = Mathf.Max(0, Mathf.Min(most, scrollPosition.y + (p.y < thumb ? -position.height : position.height)));
+            }
             PushArea(position, scrollPosition);
             return scrollPosition;
         }

@@ -11,20 +11,22 @@ namespace UnityEngine
 {
     public static class Time
     {
+        static double now, level;
+        static int frames;
         public static float timeScale = 1;
         public static float deltaTime { get; private set; }
-        public static float time { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get; internal set; }
+        public static float time => (float)now;
+        public static float realtimeSinceStartup => frames * Player.FrameStep;
+        public static float timeSinceLevelLoad { get => (float)level; internal set => level = value; }
         public static float fixedDeltaTime => Player.FrameStep;
         internal static void Advance()
         {
             deltaTime = Player.FrameStep * timeScale;
-            time += deltaTime;
-            timeSinceLevelLoad += deltaTime;
-            realtimeSinceStartup += Player.FrameStep;
+            now += deltaTime;
+            level += deltaTime;
+            frames++;
         }
-        internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; realtimeSinceStartup = 0; timeSinceLevelLoad = 0; }
+        internal static void Reset() { timeScale = 1; deltaTime = 0; now = 0; level = 0; frames = 0; }
     }
 
     public static class Screen
