@@ -62,12 +62,8 @@ public class DressingTests
         Doll.tofuPoints = 30;
         Player.Quit();
 
+        Engine.Reset(keepPrefs: true);
         Levels.Register();
-        Player.Reset();
-        Levels.Register();
-        XMLLoad.xmlHashtable = null;
-        Doll.tofuPoints = 0;
-        Player.SetPlayerPrefsFile(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.txt"));
         Player.LoadLevel("splashScreen");
         Assert.Equal("pink", Engine.Setup("hairColor"));
         Assert.Equal("yellow", x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", 1, "color1", 0));
@@ -84,7 +80,7 @@ public class DressingTests
         Player.Pause();
         Assert.True(Player.HasQuit);
         Assert.False(Doll.celHashtable.ContainsKey("rightSidehairstyle0000"));
-        Assert.Contains("skinColor", System.IO.File.ReadAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.txt")));
+        Assert.Contains("skinColor", System.IO.File.ReadAllText(Engine.Prefs));
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,18 +8,30 @@ using Xunit;
 /// <summary>Puts the engine stand-in and the game's static state back to a fresh start.</summary>
 public static class Engine
 {
-    public static void Reset()
+    static readonly System.Collections.Generic.List<(FieldInfo, object)> initial = new System.Collections.Generic.List<(FieldInfo, object)>();
+
+    static Engine()
+    {
+        foreach (System.Type type in typeof(Doll).Assembly.GetTypes())
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.IsLiteral && !field.IsInitOnly) initial.Add((field, field.GetValue(null)));
+        }
+    }
+
+    public static readonly string Prefs = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.txt");
+
+    /// <summary>A new run; the saved preferences are kept only when asked.</summary>
+    public static void Reset(bool keepPrefs = false)
     {
         Player.Reset();
-        Player.SetPlayerPrefsFile(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.txt"));
-        System.IO.File.Delete(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-prefs.txt"));
-        XMLLoad.xmlHashtable = null;
-        Doll.celHashtable = null;
-        Doll.tempCelHashtable = new Hashtable();
-        Doll.action = Doll.nextAction = Doll.lastAction = "rest";
-        Doll.actionChanged = true;
-        Doll.tofuPoints = 0;
-        Doll.vital1 = Doll.vital2 = Doll.vital3 = Doll.vital4 = Doll.vital5 = Doll.vital6 = Doll.vital7 = Doll.vital8 = Doll.vital9 = 0;
+        Player.SetPlayerPrefsFile(Prefs);
+        if (!keepPrefs) System.IO.File.Delete(Prefs);
+        // The game's static state starts afresh, as in a new run: every static field back to the
+        // value its initializer gave it.
+        foreach ((FieldInfo field, object value) in initial)
+            field.SetValue(null, value is Hashtable ? new Hashtable() : value);
     }
 
     /// <summary>Starts the game at a level through the example's builders.</summary>
