@@ -191,5 +191,9 @@ public class BikeScript : MonoBehaviour {
 	// Use this for initialization
 	void Main () {
 		bgImage = GameObject.Find( "Background Image" );
+		GameObject.FindWithTag("footLeft").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footLeft"] as Texture;
+		GameObject.FindWithTag("footRight").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footRight"] as Texture;
+		GameObject.FindWithTag("handLeft").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_handLeft"] as Texture;
+		GameObject.FindWithTag("handRight").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_handRight"] as Texture;
 	}
 }

@@ -145,5 +145,7 @@ public class BoardingScript : MonoBehaviour {
 	
 	// Use this for initialization
 	void Main () {
+		GameObject.FindWithTag("footLeft").renderer.materials[0].mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footLeft0"] as Texture;
+		GameObject.FindWithTag("footRight").renderer.materials[0].mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footRight0"] as Texture;
 	}
 }

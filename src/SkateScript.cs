@@ -92,6 +92,8 @@ public class SkateScript : MonoBehaviour
 	public virtual void Main()
 	{
 		bgImage = GameObject.Find("Background Image");
+		GameObject.FindWithTag("footLeft").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footLeft"] as Texture;
+		GameObject.FindWithTag("footRight").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footRight"] as Texture;
 	}
 	
 	// Update is called once per frame

@@ -26,6 +26,11 @@ public class ToBikeScript : MonoBehaviour {
 		bgImage.guiTexture.texture = Resources.Load("art_bike_splash_tx") as Texture2D;
 	}
 
+	void OnGUI () {
+		if (GUI.Button (new Rect (0, 0, Screen.width, Screen.height), ""))
+			buttonPushed = true;
+	}
+
 	/// <summary>
 	/// Runs a frame-counted preload: one step of work per frame, driven by iteration, so heavy
 	/// compositing is spread across frames.

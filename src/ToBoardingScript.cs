@@ -23,6 +23,11 @@ public class ToBoardingScript : MonoBehaviour {
 		bgImage = GameObject.Find("Background Image");
 		bgImage.guiTexture.texture = Resources.Load("art_skateboard_splash_tx") as Texture2D;
 	}
+
+	void OnGUI () {
+		if (GUI.Button (new Rect (0, 0, Screen.width, Screen.height), ""))
+			buttonPushed = true;
+	}
 	
 	/// <summary>
 	/// Frame-counted preload, one step per frame; this screen has no hair clearing step, so its

@@ -20,6 +20,11 @@ public class ToJogScript : MonoBehaviour {
 		bgImage = GameObject.Find("Background Image");
 		bgImage.guiTexture.texture = Resources.Load("art_jog_splash_tx") as Texture2D;
 	}
+
+	void OnGUI () {
+		if (GUI.Button (new Rect (0, 0, Screen.width, Screen.height), ""))
+			buttonPushed = true;
+	}
 	
 	/// <summary>
 	/// Frame-counted preload: body on frame 1, jog feet on frame 2, hair clearing is skipped, then

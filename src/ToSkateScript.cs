@@ -20,6 +20,11 @@ public class ToSkateScript : MonoBehaviour {
 		bgImage = GameObject.Find("Background Image");
 		bgImage.guiTexture.texture = Resources.Load("art_rollerskate_splash_tx") as Texture2D;
 	}
+
+	void OnGUI () {
+		if (GUI.Button (new Rect (0, 0, Screen.width, Screen.height), ""))
+			buttonPushed = true;
+	}
 	
 	/// <summary>
 	/// Frame-counted preload like the others, but the skate feet reuse the body's foot cels built

@@ -38,6 +38,12 @@ public class ToSwimScript : MonoBehaviour
         this.bgImage.guiTexture.texture = Resources.Load("art_swim_splash_tx") as Texture2D;
     }
 
+    public virtual void OnGUI()
+    {
+        if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty))
+            this.buttonPushed = true;
+    }
+
     public virtual void Update()
     {
         // A fresh Doll and Utilities are made every frame, so anything stored on these instances

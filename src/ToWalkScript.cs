@@ -36,6 +36,12 @@ public class ToWalkScript : MonoBehaviour
         this.bgImage.guiTexture.texture = Resources.Load("art_walk_splash_tx") as Texture2D;
     }
 
+    public virtual void OnGUI()
+    {
+        if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty))
+            this.buttonPushed = true;
+    }
+
     public virtual void Update()
     {
         d = new Doll();

@@ -243,6 +243,16 @@ public class SwimScript : UnityEngine.MonoBehaviour {
 		
 	}
 
-	public virtual void Main() {}
+	public virtual void Main() {
+		UnityEngine.GameObject.FindWithTag("torso").renderer.materials[0].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_torso0"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("torso").renderer.materials[1].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_torso1"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("pelvis").renderer.material.mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_pelvis"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("legUpperRight").renderer.materials[0].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_legUpperRight0"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("legUpperRight").renderer.materials[1].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_legUpperRight1"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("legUpperLeft").renderer.materials[0].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_legUpperLeft0"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("legUpperLeft").renderer.materials[1].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_legUpperLeft1"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("armUpperRight").renderer.material.mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_armUpperRight"] as UnityEngine.Texture;
+		UnityEngine.GameObject.FindWithTag("armUpperLeft").renderer.material.mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_armUpperLeft"] as UnityEngine.Texture;
+	}
 
 }

@@ -1,0 +1,78 @@
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The activity and TV levels, reached through their splash levels and the example's builders.</summary>
+public class ActivityTests
+{
+    const float TapX = 1127, TapY = 64, DoneX = 1120, DoneY = 630;
+
+    /// <summary>Runs the splash until its preload is done, presses, and returns once the level is loaded.</summary>
+    static void Reach(string level)
+    {
+        Engine.Start("to" + level);
+        Player.RunFrames(300);
+        Assert.Equal("to" + level, Application.loadedLevelName);
+        Engine.Click(600, 300);
+        Player.Frame();
+        Assert.Equal(level, Application.loadedLevelName);
+    }
+
+    [Theory]
+    [InlineData("walk")]
+    [InlineData("jog")]
+    [InlineData("bike")]
+    [InlineData("swim")]
+    [InlineData("skate")]
+    [InlineData("boarding")]
+    public void TapsKeepThePaceThenTheDollPantsAndGoesBack(string level)
+    {
+        Reach(level);
+        Player.RunFrames(40);
+        foreach (IGrouping<string, DictionaryEntry> cels in Doll.tempCelHashtable.Cast<DictionaryEntry>().GroupBy(e => ((string)e.Key).Substring(level.Length + 1).TrimEnd('0', '1', '2', '3')))
+            Assert.Contains(GameObject.FindWithTag(cels.Key).renderer.materials, m => cels.Any(c => c.Value == m.mainTexture));
+        Vector2 scrolled = GameObject.Find("background").renderer.material.mainTextureOffset;
+        for (int i = 0; i < 40; i++) Engine.Click(TapX, TapY, 6);
+        Assert.Equal(level, Application.loadedLevelName);
+        Assert.NotEqual(scrolled, GameObject.Find("background").renderer.material.mainTextureOffset);
+        Assert.True(Engine.RunUntilLevel("dressing", 4000) > 0);
+        Assert.InRange(Doll.vital9, 1, 12);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Empty(Player.Errors);
+    }
+
+    [Theory]
+    [InlineData("walk")]
+    [InlineData("swim")]
+    public void DoneReturnsAtOnce(string level)
+    {
+        Reach(level);
+        Engine.Click(DoneX, DoneY, 2);
+        Assert.Equal("dressing", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void TvMovesAFoodPictureThenReturnsAfterThirtySeconds()
+    {
+        Reach("tv");
+        GameObject screen = GameObject.Find("ui_quickselect_background_gt");
+        Player.RunFrames(2);
+        Assert.EndsWith("_tx", screen.guiTexture.texture.name);
+        Vector3 first = screen.transform.position;
+        Player.RunFrames(61);
+        Vector3 second = screen.transform.position;
+        Assert.NotEqual(first, second);
+        Engine.Click(TapX, TapY, 2);
+        Assert.NotEqual(second, screen.transform.position);
+        Assert.InRange(Engine.RunUntilLevel("dressing", 1000), 800, 840);
+    }
+
+    [Fact]
+    public void TvDoneReturnsAtOnce()
+    {
+        Reach("tv");
+        Engine.Click(DoneX, DoneY, 2);
+        Assert.Equal("dressing", Application.loadedLevelName);
+    }
+}
