@@ -31,7 +31,7 @@ public class ActivityTests
         Reach(level);
         Player.RunFrames(40);
         foreach (IGrouping<string, DictionaryEntry> cels in Doll.tempCelHashtable.Cast<DictionaryEntry>().GroupBy(e => ((string)e.Key).Substring(level.Length + 1).TrimEnd('0', '1', '2', '3')))
-            Assert.Contains(GameObject.FindWithTag(cels.Key).renderer.materials, m => cels.Any(c => c.Value == m.mainTexture));
+            Assert.Contains(GameObject.FindWithTag(cels.Key).renderer.materials, m => cels.Any(c => ReferenceEquals(c.Value, m.mainTexture)));
         Vector2 scrolled = GameObject.Find("background").renderer.material.mainTextureOffset;
         for (int i = 0; i < 40; i++) Engine.Click(TapX, TapY, 6);
         Assert.Equal(level, Application.loadedLevelName);

@@ -91,6 +91,7 @@ public class PartsTests
         Assert.Equal(200, u.OffsetCoordinateByScaledWidth(100));
         Assert.Equal(50, u.OffsetCoordinateByScaledHeight(100));
         Assert.Equal(new Vector3(1, 4, 3), u.GetSpawnPoint(new Vector3(2, 2, 5), 1, 2, 2));
+        Assert.Equal(new Vector3(1, 2, 4), u.GetObjectCenterFromUpperRight(new Vector3(2, 2, 5), 2, 2));
         Assert.Equal(1, u.ArrayMax(new UnityScript.Lang.Array(new object[] { "3", "7", "7" })));
         Assert.Equal(-1, u.ArrayMax(new UnityScript.Lang.Array()));
     }
