@@ -8,10 +8,7 @@ namespace UnityEngine
     public class GUIContent
     {
         public string text = "";
-        public Texture image;
-        public GUIContent() { }
         public GUIContent(string text) { this.text = text ?? ""; }
-        public GUIContent(Texture image) { this.image = image; }
     }
 
     public class GUIStyle
@@ -19,12 +16,7 @@ namespace UnityEngine
         /// <summary>Fixed glyph size for measuring text.</summary>
         public const float CharWidth = 8, LineHeight = 16;
         public float fixedWidth, fixedHeight;
-        public bool wordWrap, richText;
-        public int fontSize;
-        public Font font;
-        public TextAnchor alignment;
         public GUIStyleState normal = new GUIStyleState();
-        public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset();
         public Vector2 CalcSize(GUIContent content)
         {
             string[] lines = content.text.Split('\n');
@@ -37,13 +29,11 @@ namespace UnityEngine
     public class GUIStyleState
     {
         public Texture2D background;
-        public Color textColor = Color.black;
     }
 
-    public class GUISkin : ScriptableObject
+    public class GUISkin : Object
     {
         public GUIStyle verticalScrollbar = new GUIStyle { fixedWidth = 15 };
-        public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle();
     }
 
     public class GUILayoutOption { }
@@ -83,14 +73,10 @@ namespace UnityEngine
 
         public static bool Button(Rect position, string text) => Hit(position, out _);
         public static bool Button(Rect position, Texture image) => Hit(position, out _);
-        public static bool Button(Rect position, GUIContent content) => Hit(position, out _);
         public static bool Button(Rect position, string text, GUIStyle style) => Hit(position, out _);
         public static bool Button(Rect position, Texture image, GUIStyle style) => Hit(position, out _);
-        public static bool Button(Rect position, GUIContent content, GUIStyle style) => Hit(position, out _);
 
         public static int Toolbar(Rect position, int selected, Texture[] images) => Toolbar(position, selected, images.Length);
-        public static int Toolbar(Rect position, int selected, string[] texts) => Toolbar(position, selected, texts.Length);
-        public static int Toolbar(Rect position, int selected, GUIContent[] contents) => Toolbar(position, selected, contents.Length);
         static int Toolbar(Rect position, int selected, int count)
         {
             if (count == 0 || !Hit(position, out Vector2 p)) return selected;
@@ -98,11 +84,6 @@ namespace UnityEngine
             if (cell != selected) changed = true;
             return cell;
         }
-
-        public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static void Box(Rect position, string text) { }
 
         public static void BeginGroup(Rect position) => PushArea(position, Vector2.zero);
         public static void EndGroup() => PopArea();

@@ -28,9 +28,7 @@ namespace UnityEngine
             GameObject go = o is Component c ? c.gameObject : o as GameObject;
             if (go != null) go.keptOnLoad = true;
         }
-        public static Object Instantiate(Object original) => Instantiate(original, Vector3.zero, Quaternion.identity, false);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate(original, position, rotation, true);
-        static Object Instantiate(Object original, Vector3 position, Quaternion rotation, bool place)
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             if (!(original is GameObject source)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject clone = new GameObject(source.name + "(Clone)", true);
@@ -39,11 +37,12 @@ namespace UnityEngine
             {
                 Component copy = (Component)c.MemberwiseClone();
                 copy.gameObject = clone;
-                copy.CopiedFrom(c);
+                copy.Cloned();
                 clone.components.Add(copy);
             }
             clone.transform = (Transform)clone.components[0];
-            if (place) { clone.transform.position = position; clone.transform.rotation = rotation; }
+            clone.transform.position = position;
+            clone.transform.rotation = rotation;
             Player.Register(clone);
             return clone;
         }
@@ -70,7 +69,6 @@ namespace UnityEngine
             this.components.Add(transform);
         }
 
-        public GameObject gameObject => this;
         public Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
@@ -82,9 +80,7 @@ namespace UnityEngine
             return c;
         }
         public Component AddComponent(string className) => AddComponent(Player.FindType(className));
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component GetComponent(Type type) => components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-        public Component GetComponent(string type) => GetComponent(Player.FindType(type));
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
         internal IEnumerable<MonoBehaviour> Behaviours => components.OfType<MonoBehaviour>().ToList();
 
@@ -100,17 +96,14 @@ namespace UnityEngine
         public static GameObject Find(string name) => Player.live.FirstOrDefault(g => g.name == name && !g.destroyed);
         public static GameObject FindWithTag(string tag) => Player.live.FirstOrDefault(g => g.tag == tag && !g.destroyed);
         public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject g = new GameObject(type.ToString(), typeof(MeshRenderer), typeof(BoxCollider));
-            return g;
-        }
+        public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString(), typeof(MeshRenderer), typeof(BoxCollider));
     }
 
     public class Component : Object
     {
         public GameObject gameObject;
-        internal virtual void CopiedFrom(Component original) { }
+        /// <summary>Called on a copy made by Instantiate, to copy what the copy must not share.</summary>
+        internal virtual void Cloned() { }
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public new string name { get => gameObject.name; set => gameObject.name = value; }
@@ -121,23 +114,18 @@ namespace UnityEngine
         public Collider collider => gameObject.collider;
         public Rigidbody rigidbody => gameObject.rigidbody;
         public AudioSource audio => gameObject.audio;
-        public Camera camera => gameObject.camera;
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
     public class Transform : Component
     {
         Quaternion rot = Quaternion.identity;
         public Vector3 position;
-        public Vector3 localScale = Vector3.one;
+        public Vector3 localScale = new Vector3(1, 1, 1);
         public Vector3 localPosition { get => position; set => position = value; }
         public Quaternion rotation { get => rot; set => rot = value.Normalized(); }
-        public Quaternion localRotation { get => rotation; set => rotation = value; }
         public void Rotate(float x, float y, float z) => rotation = rot * Quaternion.Euler(x, y, z);
         public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
         public void Translate(Vector3 v) => position = position + Rotated(v);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         Vector3 Rotated(Vector3 v)
         {
             Quaternion p = rot * new Quaternion(v.x, v.y, v.z, 0) * new Quaternion(-rot.x, -rot.y, -rot.z, rot.w);
@@ -145,10 +133,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -185,9 +170,8 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = Vector2.one;
+        public Vector2 mainTextureScale = new Vector2(1, 1);
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; name = source.name; }
         public void SetTextureOffset(string propertyName, Vector2 offset) { if (propertyName == "_MainTex") mainTextureOffset = offset; }
         public void SetTextureScale(string propertyName, Vector2 scale) { if (propertyName == "_MainTex") mainTextureScale = scale; }
@@ -195,18 +179,17 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material[] materials = new Material[] { new Material() };
         public Material material { get => materials[0]; set => materials[0] = value; }
-        internal override void CopiedFrom(Component original) => materials = materials.Select(m => m == null ? null : new Material(m)).ToArray();
+        internal override void Cloned() => materials = materials.Select(m => m == null ? null : new Material(m)).ToArray();
     }
 
     public class MeshRenderer : Renderer { }
 
     public class Texture : Object
     {
-        public virtual int width { get; protected set; }
-        public virtual int height { get; protected set; }
+        public int width { get; protected set; }
+        public int height { get; protected set; }
     }
 
     public class Texture2D : Texture
@@ -256,7 +239,6 @@ namespace UnityEngine
         public Vector2 pixelOffset;
         public TextAnchor anchor;
         public TextAlignment alignment;
-        internal override void CopiedFrom(Component original) { if (mat != null) mat = new Material(mat); }
     }
 
     public class GUITexture : Behaviour
@@ -279,7 +261,6 @@ namespace UnityEngine
     {
         public bool useGravity = true;
         public bool freezeRotation;
-        public bool isKinematic;
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public Vector3 position { get => transform.position; set => transform.position = value; }
@@ -289,7 +270,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
         public virtual bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
             hitInfo = default;
@@ -300,7 +280,7 @@ namespace UnityEngine
     public class BoxCollider : Collider
     {
         public Vector3 center;
-        public Vector3 size = Vector3.one;
+        public Vector3 size = new Vector3(1, 1, 1);
         /// <summary>World-space box: the unit box scaled by localScale, rotation left out.</summary>
         internal void Bounds(out Vector3 min, out Vector3 max)
         {
@@ -347,8 +327,7 @@ namespace UnityEngine
         public WrapMode wrapMode;
         public float time;
         internal bool playing;
-        public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
-        public bool enabled => playing;
+        public float normalizedTime => length > 0 ? time / length : 0;
     }
 
     /// <summary>Named clips; a queued clip starts when the clips before it have ended.</summary>
@@ -356,11 +335,6 @@ namespace UnityEngine
     {
         List<AnimationState> states = new List<AnimationState>();
         List<string> queue = new List<string>();
-        internal override void CopiedFrom(Component original)
-        {
-            states = states.Select(s => new AnimationState { name = s.name, length = s.length, wrapMode = s.wrapMode, time = s.time, playing = s.playing }).ToList();
-            queue = new List<string>(queue);
-        }
         public void AddClip(AnimationClip clip, string newName) => states.Add(new AnimationState { name = newName, length = clip.length, wrapMode = clip.wrapMode });
         public AnimationState this[string name] => states.FirstOrDefault(s => s.name == name);
         public IEnumerator GetEnumerator() => states.GetEnumerator();
@@ -405,7 +379,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5;
-        public bool orthographic = true;
         public static Camera main => GameObject.FindWithTag("MainCamera")?.camera;
         float UnitsPerPixel => 2 * orthographicSize / Screen.height;
         public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -420,6 +393,4 @@ namespace UnityEngine
         }
         public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), new Vector3(0, -1, 0));
     }
-
-    public class ScriptableObject : Object { }
 }

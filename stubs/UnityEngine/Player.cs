@@ -25,7 +25,7 @@ namespace UnityEngine
         static bool pendingPress, pendingRelease;
         static GameObject mouseTarget;
         internal static bool quitRequested;
-        public static int frameCount;
+        static int frameCount;
         /// <summary>True once the application has quit.</summary>
         public static bool HasQuit { get; private set; }
         /// <summary>Exceptions the scripts threw; as in Unity they are logged and the loop goes on.</summary>
@@ -131,7 +131,7 @@ namespace UnityEngine
             behaviours.RemoveAll(b => b.gameObject == g);
         }
 
-        static List<MonoBehaviour> Alive() => behaviours.Where(b => b && b.enabled && b.gameObject).ToList();
+        static List<MonoBehaviour> Alive() => behaviours.Where(b => b && b.gameObject).ToList();
 
         internal static void Register(GameObject g)
         {
@@ -160,7 +160,7 @@ namespace UnityEngine
 
         static void SendToAll(string message, params object[] args) { foreach (MonoBehaviour b in Alive()) Send(b, message, args); }
 
-        static void SendToObject(GameObject g, string message, params object[] args) { foreach (MonoBehaviour b in g.Behaviours) if (b && b.enabled) Send(b, message, args); }
+        static void SendToObject(GameObject g, string message, params object[] args) { foreach (MonoBehaviour b in g.Behaviours) if (b) Send(b, message, args); }
 
         /// <summary>Calls the named message, public or private, as Unity does; an IEnumerator result runs as a coroutine.</summary>
         static void Send(MonoBehaviour b, string message, params object[] args)
@@ -231,7 +231,7 @@ namespace UnityEngine
                     Ray ray = cam.ScreenPointToRay(Input.mousePosition);
                     float best = float.MaxValue;
                     foreach (GameObject g in live.ToList())
-                        if (g && g.collider && g.collider.enabled && g.collider.Raycast(ray, out RaycastHit hit, float.MaxValue) && hit.distance < best)
+                        if (g && g.collider && g.collider.Raycast(ray, out RaycastHit hit, float.MaxValue) && hit.distance < best)
                         { best = hit.distance; mouseTarget = g; }
                 }
                 if (mouseTarget) SendToObject(mouseTarget, "OnMouseDown");
@@ -247,7 +247,7 @@ namespace UnityEngine
         /// <summary>Box overlap between a trigger and another collider, one of them with a rigidbody.</summary>
         static void Triggers()
         {
-            List<BoxCollider> boxes = live.Where(g => g).SelectMany(g => g.components.OfType<BoxCollider>()).Where(c => c && c.enabled).ToList();
+            List<BoxCollider> boxes = live.Where(g => g).SelectMany(g => g.components.OfType<BoxCollider>()).Where(c => c).ToList();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)

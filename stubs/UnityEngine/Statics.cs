@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float time => (float)now;
         public static float realtimeSinceStartup => frames * Player.FrameStep;
         public static float timeSinceLevelLoad { get => (float)level; internal set => level = value; }
-        public static float fixedDeltaTime => Player.FrameStep;
         internal static void Advance()
         {
             deltaTime = Player.FrameStep * timeScale;
@@ -87,10 +86,8 @@ namespace UnityEngine
             }
         }
         public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        public static int GetInt(string key) => GetInt(key, 0);
-        public static int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+        public static string GetString(string key) => Values.TryGetValue(key, out object v) && v is string s ? s : "";
+        public static int GetInt(string key) => Values.TryGetValue(key, out object v) && v is int i ? i : 0;
         public static void SetString(string key, string value) => Values[key] = value ?? "";
         public static void SetInt(string key, int value) => Values[key] = value;
         public static void Save()
