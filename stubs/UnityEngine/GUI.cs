@@ -95,13 +95,13 @@ namespace UnityEngine
             scrollPosition.y = Mathf.Max(0, Mathf.Min(most, scrollPosition.y));
             if (most > 0 && Hit(new Rect(position.x + position.width - bar, position.y, bar, position.height), out Vector2 p))
             {
-                float thumb = Absolute(position).y + scrollPosition.y / viewRect.height * position.height;
-                scrollPosition.y = Mathf.Max(0, Mathf.Min(most, scrollPosition.y + (p.y < thumb ? -position.height : position.height)));
+                float top = Absolute(position).y + scrollPosition.y / viewRect.height * position.height;
+                float page = p.y < top ? -position.height : p.y >= top + position.height * position.height / viewRect.height ? position.height : 0;
+                scrollPosition.y = Mathf.Max(0, Mathf.Min(most, scrollPosition.y + page));
             }
             PushArea(position, scrollPosition);
             return scrollPosition;
         }
-        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical) => BeginScrollView(position, scrollPosition, viewRect);
         public static void EndScrollView() => PopArea();
     }
 
