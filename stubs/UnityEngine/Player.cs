@@ -18,6 +18,7 @@ namespace UnityEngine
         static List<MonoBehaviour> toWake = new List<MonoBehaviour>();
         static List<Routine> routines = new List<Routine>();
         static Dictionary<string, Action> builders = new Dictionary<string, Action>();
+        static Dictionary<(Type, string, int), MethodInfo> messages = new Dictionary<(Type, string, int), MethodInfo>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static bool building;
         static string pendingLevel;
@@ -165,10 +166,13 @@ namespace UnityEngine
         /// <summary>Calls the named message, public or private, as Unity does; an IEnumerator result runs as a coroutine.</summary>
         static void Send(MonoBehaviour b, string message, params object[] args)
         {
-            MethodInfo m = null;
-            for (Type t = b.GetType(); t != null && m == null; t = t.BaseType)
-                m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == message && (x.GetParameters().Length == 0 || x.GetParameters().Length == args.Length));
+            if (!messages.TryGetValue((b.GetType(), message, args.Length), out MethodInfo m))
+            {
+                for (Type t = b.GetType(); t != null && m == null; t = t.BaseType)
+                    m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(x => x.Name == message && (x.GetParameters().Length == 0 || x.GetParameters().Length == args.Length));
+                messages[(b.GetType(), message, args.Length)] = m;
+            }
             if (m == null) return;
             try
             {
