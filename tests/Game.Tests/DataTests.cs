@@ -13,8 +13,6 @@ public class DataTests
         t = Engine.LoadTable();
     }
 
-    string Setup(string tag) => x.GetValueFromTier4(t, "xml", 0, "char", 0, "setup", 0, tag, 0) as string;
-
     [Fact]
     public void WrapperCapturesAndRestoresTheCharacter()
     {
@@ -26,7 +24,7 @@ public class DataTests
         x.SetTier5Value(t, "xml", 0, "char", 0, "setup", 0, "outfit", 1, "color1", 0, "pink");
         Doll.tofuPoints = 0;
         saved.restore();
-        Assert.Equal("peach", Setup("skinColor"));
+        Assert.Equal("peach", Engine.Setup("skinColor"));
         Assert.Equal("short-sleeved tshirt", x.GetNameFromTier4(t, "xml", 0, "char", 0, "setup", 0, "outfit", 0));
         Assert.Equal("green", x.GetValueFromTier5(t, "xml", 0, "char", 0, "setup", 0, "outfit", 1, "color1", 0));
         Assert.Equal(42, Doll.tofuPoints);

@@ -11,6 +11,13 @@ public class EatingTests
     static Vector3 Screen(GameObject g) => Camera.main.WorldToScreenPoint(g.transform.position);
     static GameObject Plate(string prefab) => GameObject.Find(prefab + "(Clone)");
 
+    /// <summary>Loads the eating level and runs its first frame, as a player arriving there.</summary>
+    static void Open()
+    {
+        Engine.Start("eating");
+        Player.Frame();
+    }
+
     static void Eat(int category, int item, string prefab)
     {
         Category(category);
@@ -52,8 +59,7 @@ public class EatingTests
     [Fact]
     public void DrawerPicksAGroupAndPutsOneUnmovedFoodOnThePlate()
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Category(2);
         Assert.Equal(new Color(0.894f, 0.718f, 0.467f), GameObject.FindWithTag("ui_quickselect_background_gt").guiTexture.color);
         Food(0);
@@ -69,8 +75,7 @@ public class EatingTests
     [Fact]
     public void FruitIsEatenTheDollChewsTheTvOpensAndTheDollRemarks()
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Eat(0, 0, "fruits_apple_pf");
         Assert.Equal(1, Doll.vital1);
         Assert.Equal("chew", Doll.nextAction);
@@ -89,8 +94,7 @@ public class EatingTests
     [InlineData(1, 2, 0)]
     public void GrainsCountTowardWholeGrainOnlyWhenWhole(int item, int grains, int whole)
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Doll.vital3 = 1;
         Eat(2, item, item == 0 ? "grains_oatmeal_pf" : "grains_whitebread_pf");
         Assert.Equal(grains, Doll.vital3);
@@ -102,8 +106,7 @@ public class EatingTests
     [Fact]
     public void WaterIsABeverageAndOtherFoodsAreSometimesFoods()
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Eat(5, 0, "beverages_water_pf");
         Assert.Equal(1, Doll.vital6);
         Assert.True(QuickselectScrollDrawer.water);
@@ -114,8 +117,7 @@ public class EatingTests
     [Fact]
     public void FoodReleasedAwayFromTheMouthStays()
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Category(0);
         Food(0);
         GameObject apple = Plate("fruits_apple_pf");
@@ -133,8 +135,7 @@ public class EatingTests
     [Fact]
     public void TapsTurnAOneFrameFoodAndStepASpriteFood()
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Category(0);
         Food(0);
         GameObject apple = Plate("fruits_apple_pf");
@@ -143,8 +144,7 @@ public class EatingTests
         Tap(apple);
         Assert.Equal(45, Quaternion.Angle(before, apple.transform.rotation), 1);
 
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Category(6);
         Food(0);
         GameObject cookie = Plate("sometimesFoods_cookie_pf");
@@ -168,8 +168,7 @@ public class EatingTests
     [Fact]
     public void IdleDollRemarksOnTheServingsOnceThenGivesTips()
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Eat(0, 0, "fruits_apple_pf");
         List<string> said = Thoughts(1100);
         Assert.True(said.Count >= 3);
@@ -181,8 +180,7 @@ public class EatingTests
     [Fact]
     public void BarsAndPointsFollowWhatWasEaten()
     {
-        Engine.Start("eating");
-        Player.Frame();
+        Open();
         Doll.vital1 = 2;
         Doll.vital2 = 4;
         Eat(0, 0, "fruits_apple_pf");
