@@ -191,6 +191,8 @@ public class BikeScript : MonoBehaviour {
 	// Use this for initialization
 	void Main () {
 		bgImage = GameObject.Find( "Background Image" );
+		startingVital9 = Doll.vital9;
+		background.renderer.material.mainTexture = Resources.Load( PlayerPrefs.GetString( "Background" ) ) as Texture;
 		GameObject.FindWithTag("footLeft").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footLeft"] as Texture;
 		GameObject.FindWithTag("footRight").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footRight"] as Texture;
 		GameObject.FindWithTag("handLeft").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_handLeft"] as Texture;

@@ -145,6 +145,8 @@ public class BoardingScript : MonoBehaviour {
 	
 	// Use this for initialization
 	void Main () {
+		startingVital9 = Doll.vital9;
+		background.renderer.material.mainTexture = Resources.Load( PlayerPrefs.GetString("Background") ) as Texture;
 		GameObject.FindWithTag("footLeft").renderer.materials[0].mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footLeft0"] as Texture;
 		GameObject.FindWithTag("footRight").renderer.materials[0].mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footRight0"] as Texture;
 	}

@@ -61,6 +61,8 @@ public class JogScript : MonoBehaviour
   {
 
     bgImage = GameObject.Find("Background Image");
+    startingVital9 = Doll.vital9;
+    background.renderer.material.mainTexture = Resources.Load(PlayerPrefs.GetString("Background")) as Texture;
 
   }
 

@@ -38,10 +38,10 @@ public class SkateScript : MonoBehaviour
 		
 		GUI.skin = Resources.Load("ButtonGUISkin") as GUISkin;
 		
-		if(GUI.Button(new Rect(Screen.width - u.OffsetCoordinateByScaledHeight(128), 0, u.OffsetCoordinateByScaledHeight(128), u.OffsetCoordinateByScaledHeight(128)), string.Empty) && !actor.animation.IsPlaying("walk_pant"))
+		if(GUI.Button(new Rect(Screen.width - u.OffsetCoordinateByScaledHeight(128), 0, u.OffsetCoordinateByScaledHeight(128), u.OffsetCoordinateByScaledHeight(128)), string.Empty) && !actor.animation.IsPlaying("rollerSkate_pant"))
 		{
 			// Each tap speeds time up by 0.25; taps are ignored once the character is in
-			// walk_pant.
+			// rollerSkate_pant.
 			Time.timeScale = Time.timeScale+.25f;
 			hasPushedButton = true;
 		}
@@ -92,6 +92,8 @@ public class SkateScript : MonoBehaviour
 	public virtual void Main()
 	{
 		bgImage = GameObject.Find("Background Image");
+		startingVital9 = Doll.vital9;
+		background.renderer.material.mainTexture = Resources.Load(PlayerPrefs.GetString("Background")) as Texture;
 		GameObject.FindWithTag("footLeft").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footLeft"] as Texture;
 		GameObject.FindWithTag("footRight").renderer.material.mainTexture = Doll.tempCelHashtable[Application.loadedLevelName + "_footRight"] as Texture;
 	}

@@ -185,8 +185,9 @@ public class Composite
         // The column count comes from incomingMaxColumns, default 1024 pixels, not from the sheet
         // width, so the sheet can grow to hold the new slot.
         int incomingColumns = incomingMaxColumns / blockWidth;
-        int maxRows = spriteSheet.height / blockHeight;
         Texture2D resultSprite = new Texture2D(Mathf.Max(spriteSheet.width, (position % incomingColumns + 1) * blockWidth), Mathf.Max(spriteSheet.height, ((position - position % incomingColumns) / incomingColumns + 1) * blockHeight));
+        // Rows are counted on the grown sheet, from its top.
+        int maxRows = resultSprite.height / blockHeight;
         // The old sheet is copied to the top-left so existing positions stay in the same rows when
         // the height grows.
         resultSprite.SetPixels(0, resultSprite.height - spriteSheet.height, spriteSheet.width, spriteSheet.height, spriteSheet.GetPixels());

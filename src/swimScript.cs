@@ -244,6 +244,7 @@ public class SwimScript : UnityEngine.MonoBehaviour {
 	}
 
 	public virtual void Main() {
+		startingVital9 = Doll.vital9;
 		UnityEngine.GameObject.FindWithTag("torso").renderer.materials[0].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_torso0"] as UnityEngine.Texture;
 		UnityEngine.GameObject.FindWithTag("torso").renderer.materials[1].mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_torso1"] as UnityEngine.Texture;
 		UnityEngine.GameObject.FindWithTag("pelvis").renderer.material.mainTexture = Doll.tempCelHashtable[UnityEngine.Application.loadedLevelName + "_pelvis"] as UnityEngine.Texture;

@@ -9,14 +9,20 @@ public class ActivityTests
     const float TapX = 1127, TapY = 64, DoneX = 1120, DoneY = 630;
 
     /// <summary>Runs the splash until its preload is done, presses, and returns once the level is loaded.</summary>
-    static void Reach(string level)
+    static void Reach(string level, bool fresh = true)
     {
-        Engine.Start("to" + level);
+        if (fresh) Engine.Start("to" + level);
+        else Player.LoadLevel("to" + level);
         Player.RunFrames(300);
         Assert.Equal("to" + level, Application.loadedLevelName);
         Engine.Click(600, 300);
         Player.Frame();
         Assert.Equal(level, Application.loadedLevelName);
+    }
+
+    static void Tap()
+    {
+        for (int i = 0; i < 40; i++) Engine.Click(TapX, TapY, 6);
     }
 
     [Theory]
@@ -33,13 +39,38 @@ public class ActivityTests
         foreach (IGrouping<string, DictionaryEntry> cels in Doll.tempCelHashtable.Cast<DictionaryEntry>().GroupBy(e => ((string)e.Key).Substring(level.Length + 1).TrimEnd('0', '1', '2', '3')))
             Assert.Contains(GameObject.FindWithTag(cels.Key).renderer.materials, m => cels.Any(c => ReferenceEquals(c.Value, m.mainTexture)));
         Vector2 scrolled = GameObject.Find("background").renderer.material.mainTextureOffset;
-        for (int i = 0; i < 40; i++) Engine.Click(TapX, TapY, 6);
+        Tap();
         Assert.Equal(level, Application.loadedLevelName);
         Assert.NotEqual(scrolled, GameObject.Find("background").renderer.material.mainTextureOffset);
         Assert.True(Engine.RunUntilLevel("dressing", 4000) > 0);
         Assert.InRange(Doll.vital9, 1, 12);
         Assert.Equal(1, Time.timeScale);
         Assert.Empty(Player.Errors);
+    }
+
+    [Fact]
+    public void TheActivityBarAddsUpOverTwoActivities()
+    {
+        Reach("walk");
+        Tap();
+        Engine.RunUntilLevel("dressing", 4000);
+        int afterWalk = Doll.vital9;
+        Reach("walk", fresh: false);
+        Tap();
+        Engine.RunUntilLevel("dressing", 4000);
+        Assert.True(Doll.vital9 > afterWalk);
+    }
+
+    [Fact]
+    public void TapsDuringSkatesPantAreIgnored()
+    {
+        Reach("skate");
+        Animation actor = GameObject.Find("actor").animation;
+        for (int i = 0; i < 1000 && !actor.IsPlaying("rollerSkate_pant"); i++) Player.Frame();
+        float pace = Time.timeScale;
+        Engine.Click(TapX, TapY);
+        Assert.True(actor.IsPlaying("rollerSkate_pant"));
+        Assert.True(Time.timeScale <= pace);
     }
 
     [Theory]

@@ -175,6 +175,9 @@ public class DressingTests
         Assert.Equal(level.Substring(2), PlayerPrefs.GetString("Activity"));
         Assert.Equal("art_bg_park_tx", PlayerPrefs.GetString("Background"));
         Assert.Equal(level, Application.loadedLevelName);
+        Player.RunFrames(300);
+        Engine.Click(600, 300, 2);
+        Assert.Equal("art_bg_park_tx", GameObject.Find("background").renderer.material.mainTexture.name);
     }
 
     [Theory]

@@ -69,6 +69,10 @@ public class PartsTests
         Assert.Equal(Color.green, placed.GetPixel(0, 0));
         Assert.Equal(Color.red, placed.GetPixel(2, 3));
         Assert.Equal(6, c.SetSpriteOnSheet(sheet, 2, 2, 2, Engine.Filled(2, 2, Color.green), 8).width);
+        Texture2D grown = c.SetSpriteOnSheet(sheet, 2, 2, 4, Engine.Filled(2, 2, Color.green), 4);
+        Assert.Equal(6, grown.height);
+        Assert.Equal(Color.green, c.GetSpriteFromSheet(grown, 2, 2, 4).GetPixel(0, 0));
+        Assert.Equal(Color.red, c.GetSpriteFromSheet(grown, 2, 2, 1).GetPixel(0, 1));
 
         Texture2D small = Engine.Filled(2, 2, Color.red);
         Texture2D big = c.ResizeTexture(small, 6, 4, 1);
