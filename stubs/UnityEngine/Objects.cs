@@ -192,30 +192,38 @@ namespace UnityEngine
         public int height { get; protected set; }
     }
 
+    /// <summary>RGBA32, as a new Texture2D is in the engine: each channel a byte, clamped to 0-1 and
+    /// rounded when set (a NaN is stored as 0).</summary>
     public class Texture2D : Texture
     {
-        Color[] pixels;
+        byte[] data;
         public Texture2D(int width, int height)
         {
             this.width = width; this.height = height;
-            pixels = new Color[width * height];
+            data = new byte[width * height * 4];
         }
+        static byte Channel(float v) => v > 0 ? v < 1 ? (byte)(v * 255 + 0.5f) : (byte)255 : (byte)0;
         /// <summary>All pixels, row by row from the bottom.</summary>
-        public Color[] GetPixels() => (Color[])pixels.Clone();
+        public Color[] GetPixels() => GetPixels(0, 0, width, height);
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
             Color[] block = new Color[blockWidth * blockHeight];
             for (int row = 0; row < blockHeight; row++)
-                Array.Copy(pixels, (y + row) * width + x, block, row * blockWidth, blockWidth);
+                for (int column = 0, i = ((y + row) * width + x) * 4; column < blockWidth; column++, i += 4)
+                    block[row * blockWidth + column] = new Color(data[i] / 255f, data[i + 1] / 255f, data[i + 2] / 255f, data[i + 3] / 255f);
             return block;
         }
-        public Color GetPixel(int x, int y) => pixels[y * width + x];
-        public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
+        public Color GetPixel(int x, int y) => GetPixels(x, y, 1, 1)[0];
+        public void SetPixel(int x, int y, Color color) => SetPixels(x, y, 1, 1, new[] { color });
         public void SetPixels(Color[] colors) => SetPixels(0, 0, width, height, colors);
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
             for (int row = 0; row < blockHeight; row++)
-                Array.Copy(colors, row * blockWidth, pixels, (y + row) * width + x, blockWidth);
+                for (int column = 0, i = ((y + row) * width + x) * 4; column < blockWidth; column++, i += 4)
+                {
+                    Color c = colors[row * blockWidth + column];
+                    data[i] = Channel(c.r); data[i + 1] = Channel(c.g); data[i + 2] = Channel(c.b); data[i + 3] = Channel(c.a);
+                }
         }
         public void Apply() { }
     }

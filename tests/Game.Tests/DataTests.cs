@@ -67,7 +67,7 @@ public class DataTests
         d.CompositeBody();
         if (perspective != "back")
             for (int frame = 0; frame <= 120; frame++) d.AnimateFace(frame);
-        Color skin = new Utilities().GetSwatchColor(t, "peach");
+        Color skin = Engine.Stored(new Utilities().GetSwatchColor(t, "peach"));
         Texture2D head = GameObject.FindWithTag("head").renderer.materials[0].mainTexture as Texture2D;
         Assert.Equal(256, head.width);
         Assert.NotNull(GameObject.FindWithTag("torso").renderer.material.mainTexture);
@@ -78,7 +78,7 @@ public class DataTests
         for (int slot = 1; slot < 7; slot++) Assert.NotNull(GameObject.FindWithTag("head").renderer.materials[slot].mainTexture);
         foreach (string part in new[] { "armLowerLeft", "handLeft", "legLowerRight", "footRight" })
             Assert.Equal(skin, ((Texture2D)GameObject.FindWithTag(part).renderer.material.mainTexture).GetPixel(10, 10));
-        Assert.Equal(new Utilities().GetSwatchColor(t, "blue"), ((Texture2D)GameObject.FindWithTag("torso").renderer.materials[1].mainTexture).GetPixel(10, 10));
+        Assert.Equal(Engine.Stored(new Utilities().GetSwatchColor(t, "blue")), ((Texture2D)GameObject.FindWithTag("torso").renderer.materials[1].mainTexture).GetPixel(10, 10));
     }
 
     [Fact]
@@ -91,12 +91,16 @@ public class DataTests
         Texture2D face = GameObject.FindWithTag("head").renderer.material.mainTexture as Texture2D;
         Assert.Equal(256, face.width);
         d.AnimateHair();
-        Assert.Equal(new Utilities().GetSwatchColor(t, "brown"), ((Texture2D)GameObject.FindWithTag("head").renderer.materials[6].mainTexture).GetPixel(5, 5));
+        Assert.Equal(Engine.Stored(new Utilities().GetSwatchColor(t, "brown")), ((Texture2D)GameObject.FindWithTag("head").renderer.materials[6].mainTexture).GetPixel(5, 5));
 
         Color skin = Color.red;
         object[] args = { "style0000", "rest", 0, "0001", skin, "style0000", "rest", 0, "0001", "style0000", "rest", 0, "0001", Color.cyan, Color.white, true,
             "style0000", "rest", 0, "0001", Color.cyan, Color.white, true, "style0000", "rest", 0, "0001", "style0000", "rest", 0, "0001", "style0000", "rest", 0, "0001", Color.green };
+        // Art is clear around the head; where the mouth is clear too, "over" divides zero by zero.
+        Texture2D sheet = (Texture2D)Resources.Load("Character/style0000_front_head_rest_color1_sprite.0001");
+        sheet.SetPixels(Engine.Filled(sheet.width, sheet.height, Color.clear).GetPixels());
         Texture2D front = Head(d, "front", args);
+        Assert.DoesNotContain(front.GetPixels(), p => float.IsNaN(p.a));
         Assert.Equal(Color.green, front.GetPixel(128, 128));
         Assert.NotNull(Head(d, "rightSide", args));
         Assert.Null(Head(d, "back", args));

@@ -106,12 +106,12 @@ public class DressingTests
         Assert.Equal(Color.red, Engine.Pixel("head"));
         Engine.Click(CancelX, ButtonY, 3);
         Assert.Equal("peach", Engine.Setup("skinColor"));
-        Assert.Equal(Engine.Swatch("peach"), Engine.Pixel("handLeft"));
+        Assert.Equal(Engine.Stored(Engine.Swatch("peach")), Engine.Pixel("handLeft"));
         Engine.Click(Icon, Drawer(0));
         Engine.Click(SwatchX, SwatchY(3), 3);
         Engine.Click(AcceptX, ButtonY, 3);
         Assert.Equal("orange", Engine.Setup("skinColor"));
-        Assert.Equal(Engine.Swatch("orange"), Engine.Pixel("legLowerLeft"));
+        Assert.Equal(Engine.Stored(Engine.Swatch("orange")), Engine.Pixel("legLowerLeft"));
     }
 
     [Fact]
@@ -123,7 +123,7 @@ public class DressingTests
         Assert.Equal("green", Engine.Setup("leftEyeColor1"));
         Assert.Equal("green", Engine.Setup("rightEyeColor1"));
         Texture2D eye = (Texture2D)GameObject.FindWithTag("head").renderer.materials[3].mainTexture;
-        Assert.Equal(Engine.Swatch("green"), eye.GetPixel(128, 128));
+        Assert.Equal(Engine.Stored(Engine.Swatch("green")), eye.GetPixel(128, 128));
     }
 
     [Fact]
@@ -136,7 +136,7 @@ public class DressingTests
         Assert.True(Doll.celHashtable.ContainsKey("fronthairstyle0003rest00001" + Engine.Swatch("brown")));
         Engine.Click(SwatchX, SwatchY(4), 3);
         Assert.Equal("yellow", Engine.Setup("hairColor"));
-        Assert.Equal(Engine.Swatch("yellow"), Engine.Pixel("head", 6));
+        Assert.Equal(Engine.Stored(Engine.Swatch("yellow")), Engine.Pixel("head", 6));
         Assert.True(Doll.celHashtable.ContainsKey("hairIcon_0"));
     }
 

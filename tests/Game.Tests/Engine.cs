@@ -73,6 +73,9 @@ public static class Engine
 
     public static Color Swatch(string name) => new Utilities().GetSwatchColor(XMLLoad.xmlHashtable, name);
 
+    /// <summary>A colour as a texture keeps it, 8 bits a channel.</summary>
+    public static Color Stored(Color color) => Filled(1, 1, color).GetPixel(0, 0);
+
     public static Color Pixel(string tag, int slot = 0) => ((Texture2D)GameObject.FindWithTag(tag).renderer.materials[slot].mainTexture).GetPixel(30, 30);
 
     /// <summary>Reads the shipped uiInit into the game's table, as AlphaOmegaScript does.</summary>

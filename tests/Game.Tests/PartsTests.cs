@@ -39,7 +39,7 @@ public class PartsTests
     {
         Composite c = new Composite();
         Texture2D white = Engine.Filled(2, 2, Color.white);
-        Assert.Equal(new Color(0.5f, 0.25f, 1, 1), c.SetColorTexture(white, new Color(0.5f, 0.25f, 1, 1)).GetPixel(1, 1));
+        Assert.Equal(new Color(0.2f, 0.6f, 1, 1), c.SetColorTexture(white, new Color(0.2f, 0.6f, 1, 1)).GetPixel(1, 1));
 
         Texture2D top = Engine.Filled(2, 2, Color.red), bottom = Engine.Filled(4, 4, Color.green);
         Texture2D over = c.OverOperator(top, bottom, new Vector2(1, 2));
