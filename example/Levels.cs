@@ -32,7 +32,10 @@ public static class Levels
         if (!hudMade) Hud();
         switch (level)
         {
-            case "splashScreen": Script<SplashScreenScript>(); break;
+            case "splashScreen":
+                GameObject.Find("Background Image").guiTexture.texture = Resources.Load("art_splashscreen_tx") as Texture;
+                Script<SplashScreenScript>();
+                break;
             case "dressing":
                 new GameObject("ui_quickselect_background_gt2", typeof(GUITexture));
                 new GameObject("ui_quickselect_background_gt3", typeof(GUITexture));
@@ -58,16 +61,16 @@ public static class Levels
             case "toskate": Script<ToSkateScript>(); break;
             case "toboarding": Script<ToBoardingScript>(); break;
             case "totv": Script<ToTVScript>(); break;
-            case "walk": { WalkScript s = Script<WalkScript>(); s.actor = Actor("actor", "walk_to_action", "walk_action", "walk_to_pant", "walk_pant"); s.background = Background(); break; }
-            case "jog": { JogScript s = Script<JogScript>(); s.actor = Actor("actor", "jog_to_action", "jog_action", "jog_to_pant", "jog_pant"); s.background = Background(); break; }
-            case "bike": { BikeScript s = Script<BikeScript>(); s.actor = Actor("actor", "ridingBike_to_action", "ridingBike_action", "ridingBike_to_pant", "ridingBike_pant"); s.background = Background(); break; }
-            case "skate": { SkateScript s = Script<SkateScript>(); s.actor = Actor("actor", "rollerSkate_action", "rollerSkate_to_pant", "rollerSkate_pant"); s.background = Background(); break; }
-            case "boarding": { BoardingScript s = Script<BoardingScript>(); s.actor = Actor("actor", "skateBoard_action", "skateBoard_to_pant", "skateBoard_pant"); s.background = Background(); break; }
+            case "walk": { WalkScript s = Script<WalkScript>(); s.actor = Actor("actor", true, "walk_to_action", "walk_action", "walk_to_pant", "walk_pant"); s.background = Background(); break; }
+            case "jog": { JogScript s = Script<JogScript>(); s.actor = Actor("actor", true, "jog_to_action", "jog_action", "jog_to_pant", "jog_pant"); s.background = Background(); break; }
+            case "bike": { BikeScript s = Script<BikeScript>(); s.actor = Actor("actor", false, "ridingBike_to_action", "ridingBike_action", "ridingBike_to_pant", "ridingBike_pant"); s.background = Background(); break; }
+            case "skate": { SkateScript s = Script<SkateScript>(); s.actor = Actor("actor", false, "rollerSkate_action", "rollerSkate_to_pant", "rollerSkate_pant"); s.background = Background(); break; }
+            case "boarding": { BoardingScript s = Script<BoardingScript>(); s.actor = Actor("actor", false, "skateBoard_action", "skateBoard_to_pant", "skateBoard_pant"); s.background = Background(); break; }
             case "swim":
             {
                 new GameObject("ui_quickselect_background_gt2", typeof(GUITexture));
                 SwimScript s = Script<SwimScript>();
-                s.swimmer = Actor("swimmer", "cs_swim_to_action", "cs_swim_action", "cs_swim_to_pant", "cs_swim_pant");
+                s.swimmer = Actor("swimmer", true, "cs_swim_to_action", "cs_swim_action", "cs_swim_to_pant", "cs_swim_pant");
                 s.background = Background();
                 s.waveSwellCube = new GameObject("waveSwellCube", typeof(MeshRenderer));
                 break;
@@ -102,15 +105,17 @@ public static class Levels
 
     static GameObject Background() => new GameObject("background", typeof(MeshRenderer));
 
-    /// <summary>The clips the level's script names, in order: the first playing, the next queued.
-    /// Transitions play once, the action and the pant loop.</summary>
-    static GameObject Actor(string name, params string[] clips)
+    /// <summary>The clips the level's script names, in order: the first playing and, when the scene's
+    /// animation queues it, the next after it. Transitions play once, the one to the action in a
+    /// second and the one to the pant in half a second, so that each script reaches its pant before
+    /// the pace falls to its end; the action and the pant loop.</summary>
+    static GameObject Actor(string name, bool queueNext, params string[] clips)
     {
         GameObject actor = new GameObject(name, typeof(Animation));
         foreach (string clip in clips)
-            actor.animation.AddClip(new AnimationClip { length = 1, wrapMode = clip.Contains("_to_") ? WrapMode.Once : WrapMode.Loop }, clip);
+            actor.animation.AddClip(new AnimationClip { length = clip.Contains("_to_pant") ? 0.5f : 1, wrapMode = clip.Contains("_to_") ? WrapMode.Once : WrapMode.Loop }, clip);
         actor.animation.Play(clips[0]);
-        actor.animation.PlayQueued(clips[1]);
+        if (queueNext) actor.animation.PlayQueued(clips[1]);
         return actor;
     }
 

@@ -36,13 +36,17 @@ public class ActivityTests
     {
         Reach(level);
         Player.RunFrames(40);
+        Assert.NotEmpty(Doll.tempCelHashtable);
         foreach (IGrouping<string, DictionaryEntry> cels in Doll.tempCelHashtable.Cast<DictionaryEntry>().GroupBy(e => ((string)e.Key).Substring(level.Length + 1).TrimEnd('0', '1', '2', '3')))
             Assert.Contains(GameObject.FindWithTag(cels.Key).renderer.materials, m => cels.Any(c => ReferenceEquals(c.Value, m.mainTexture)));
         Vector2 scrolled = GameObject.Find("background").renderer.material.mainTextureOffset;
         Tap();
         Assert.Equal(level, Application.loadedLevelName);
         Assert.NotEqual(scrolled, GameObject.Find("background").renderer.material.mainTextureOffset);
-        Assert.True(Engine.RunUntilLevel("dressing", 4000) > 0);
+        bool panted = false;
+        for (int i = 0; i < 4000 && Application.loadedLevelName == level; i++, Player.Frame()) panted |= Doll.action == "pant";
+        Assert.True(panted);
+        Assert.Equal("dressing", Application.loadedLevelName);
         Assert.InRange(Doll.vital9, 1, 12);
         Assert.Equal(1, Time.timeScale);
         Assert.Empty(Player.Errors);
@@ -76,6 +80,7 @@ public class ActivityTests
     [Theory]
     [InlineData("walk")]
     [InlineData("swim")]
+    [InlineData("tv")]
     public void DoneReturnsAtOnce(string level)
     {
         Reach(level);
@@ -97,13 +102,5 @@ public class ActivityTests
         Engine.Click(TapX, TapY, 2);
         Assert.NotEqual(second, screen.transform.position);
         Assert.InRange(Engine.RunUntilLevel("dressing", 1000), 800, 840);
-    }
-
-    [Fact]
-    public void TvDoneReturnsAtOnce()
-    {
-        Reach("tv");
-        Engine.Click(DoneX, DoneY, 2);
-        Assert.Equal("dressing", Application.loadedLevelName);
     }
 }
