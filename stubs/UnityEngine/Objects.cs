@@ -105,8 +105,8 @@ namespace UnityEngine
         /// <summary>Called on a copy made by Instantiate, to copy what the copy must not share.</summary>
         internal virtual void Cloned() { }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-        public new string name { get => gameObject.name; set => gameObject.name = value; }
+        public string tag => gameObject.tag;
+        public new string name => gameObject.name;
         public Renderer renderer => gameObject.renderer;
         public GUITexture guiTexture => gameObject.guiTexture;
         public GUIText guiText => gameObject.guiText;
@@ -260,9 +260,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        /// <summary>No sound device: records what was played.</summary>
-        public AudioClip lastPlayed;
-        public void Play() => lastPlayed = clip;
+        /// <summary>No sound device: plays nothing.</summary>
+        public void Play() { }
     }
 
     public class Rigidbody : Component
@@ -317,7 +316,7 @@ namespace UnityEngine
                 far = Math.Min(far, Math.Max(t1, t2));
                 if (near > far) return false;
             }
-            hitInfo = new RaycastHit { distance = near, point = ray.GetPoint(near), collider = this };
+            hitInfo = new RaycastHit { distance = near };
             return true;
         }
     }

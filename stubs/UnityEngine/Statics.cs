@@ -46,11 +46,7 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         static string data;
         /// <summary>The Assets folder: the nearest one above the working directory or this program.</summary>
-        public static string dataPath
-        {
-            get => data ??= new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory }.Select(Find).FirstOrDefault(d => d != null);
-            set => data = value;
-        }
+        public static string dataPath => data ??= new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory }.Select(Find).FirstOrDefault(d => d != null);
         static string Find(string from)
         {
             for (DirectoryInfo d = new DirectoryInfo(from); d != null; d = d.Parent)
@@ -66,7 +62,7 @@ namespace UnityEngine
     /// <summary>Strings and ints kept in a file: read on first use, written by Save and at quit.</summary>
     public static class PlayerPrefs
     {
-        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "dressup-doll", "PlayerPrefs.txt");
+        static string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "dressup-doll", "PlayerPrefs.txt");
         static Dictionary<string, object> values;
         internal static void SetFile(string path) { file = path; values = null; }
         internal static void Reset() => values = null;
