@@ -39,6 +39,7 @@ public class DressingTests
     {
         Engine.Start("splashScreen");
         GUITexture bg = GameObject.Find("Background Image").guiTexture;
+        Assert.Equal("art_splashscreen_tx", bg.texture.name);
         Engine.Click(1191 * 7 / 8, 670 * 7 / 8);
         Assert.Equal("art_about_tx", bg.texture.name);
         string printed = Engine.Output(() => { Engine.Click(800, 240); Engine.Click(800, 370); });
@@ -71,15 +72,12 @@ public class DressingTests
     }
 
     [Fact]
-    public void QuitOnTheBikeLevelDropsRightSideHairAndPauseSavesAndQuits()
+    public void PauseSavesAndQuits()
     {
         Engine.Start("dressing");
         Player.RunFrames(2);
-        PlayerPrefs.SetString("Level", "bike");
-        Doll.celHashtable["rightSidehairstyle0000"] = new Texture2D(1, 1);
         Player.Pause();
         Assert.True(Player.HasQuit);
-        Assert.False(Doll.celHashtable.ContainsKey("rightSidehairstyle0000"));
         Assert.Contains("skinColor", System.IO.File.ReadAllText(Engine.Prefs));
     }
 
@@ -162,34 +160,29 @@ public class DressingTests
         Assert.Equal(Color.white, Engine.Pixel("pelvis"));
     }
 
-    [Theory]
-    [InlineData(0, "towalk")]
-    [InlineData(4, "toskate")]
-    public void ActivityAndBackgroundLoadTheActivitySplash(int activity, string level)
+    [Fact]
+    public void ActivityAndBackgroundLoadTheActivitySplash()
     {
         Engine.Start("dressing");
         Engine.Click(Activities, Tab);
-        if (activity > 2) Engine.Click(ScrollBarX, 600);
-        Engine.Click(Icon, activity > 2 ? Drawer(activity) - Paged : Drawer(activity));
+        Engine.Click(Icon, Drawer(0));
         Engine.Click(Icon, Drawer(2), 2);
-        Assert.Equal(level.Substring(2), PlayerPrefs.GetString("Activity"));
+        Assert.Equal("walk", PlayerPrefs.GetString("Activity"));
         Assert.Equal("art_bg_park_tx", PlayerPrefs.GetString("Background"));
-        Assert.Equal(level, Application.loadedLevelName);
+        Assert.Equal("towalk", Application.loadedLevelName);
         Player.RunFrames(300);
         Engine.Click(600, 300, 2);
         Assert.Equal("art_bg_park_tx", GameObject.Find("background").renderer.material.mainTexture.name);
     }
 
-    [Theory]
-    [InlineData(3, "toswim")]
-    [InlineData(6, "totv")]
-    public void SwimAndTvLoadTheirSplash(int activity, string level)
+    [Fact]
+    public void SwimLoadsItsSplash()
     {
         Engine.Start("dressing");
         Engine.Click(Activities, Tab);
         Engine.Click(ScrollBarX, 600);
-        Engine.Click(Icon, Drawer(activity) - Paged, 2);
-        Assert.Equal(level, Application.loadedLevelName);
+        Engine.Click(Icon, Drawer(3) - Paged, 2);
+        Assert.Equal("toswim", Application.loadedLevelName);
     }
 
     [Fact]

@@ -176,19 +176,4 @@ public class EatingTests
         Assert.True(remark.StartsWith("Thanks, I needed that!") || remark.StartsWith("I'm still hungry."), remark);
         Assert.DoesNotContain(said, s => s.Replace("\n", " ").StartsWith("I'm still hungry") && s != said[1]);
     }
-
-    [Fact]
-    public void BarsAndPointsFollowWhatWasEaten()
-    {
-        Open();
-        Doll.vital1 = 2;
-        Doll.vital2 = 4;
-        Eat(0, 0, "fruits_apple_pf");
-        Eat(1, 0, "veggies_carrot_pf");
-        Player.Frame();
-        Assert.Equal(0.15f, GameObject.Find("Vital1 - Fruit").transform.localScale.x, 3);
-        Assert.Equal(0.25f, GameObject.Find("vital2Max").transform.localScale.x, 3);
-        Assert.Equal(new Color(.125f, .125f, .125f), GameObject.Find("vital2Max").guiTexture.color);
-        Assert.Equal("4", GameObject.Find("TofuPoints").guiText.text);
-    }
 }

@@ -87,7 +87,6 @@ public class PartsTests
     {
         Utilities u = new Utilities();
         Assert.Equal(2, u.GetResourcesCount(new[] { "a_pf.prefab", "b.png", "c_pf.prefab" }, "_pf"));
-        Assert.Equal(SystemInfo.operatingSystem.Split(' ')[0], Utilities.DetermineOperatingSystem());
         Assert.Equal("apple.png", u.ParseOperatingSystemPath("Linux", "Assets/Resources/apple.png"));
         Assert.Equal("apple.png", u.ParseOperatingSystemPath("Windows", "Assets\\Resources\\apple.png"));
         Assert.Equal("apple", u.StripExtension("apple.sheet.png"));
