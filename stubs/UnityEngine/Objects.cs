@@ -202,6 +202,12 @@ namespace UnityEngine
             this.width = width; this.height = height;
             data = new byte[width * height * 4];
         }
+        /// <summary>An image of 8-bit RGBA rows from the top, as a PNG decoder gives them.</summary>
+        internal Texture2D(int width, int height, byte[] rowsFromTop) : this(width, height)
+        {
+            for (int y = 0; y < height; y++)
+                Array.Copy(rowsFromTop, (height - 1 - y) * width * 4, data, y * width * 4, width * 4);
+        }
         static byte Channel(float v) => v > 0 ? v < 1 ? (byte)(v * 255 + 0.5f) : (byte)255 : (byte)0;
         /// <summary>All pixels, row by row from the bottom.</summary>
         public Color[] GetPixels() => GetPixels(0, 0, width, height);

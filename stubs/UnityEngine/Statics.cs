@@ -114,17 +114,7 @@ namespace UnityEngine
             if (File.Exists(root + ".png"))
             {
                 ImageResult image = ImageResult.FromMemory(File.ReadAllBytes(root + ".png"), ColorComponents.RedGreenBlueAlpha);
-                Texture2D texture = new Texture2D(image.Width, image.Height) { name = name };
-                Color[] pixels = new Color[image.Width * image.Height];
-                for (int y = 0; y < image.Height; y++)
-                    for (int x = 0; x < image.Width; x++)
-                    {
-                        int i = ((image.Height - 1 - y) * image.Width + x) * 4;
-                        byte[] d = image.Data;
-                        pixels[y * image.Width + x] = new Color(d[i] / 255f, d[i + 1] / 255f, d[i + 2] / 255f, d[i + 3] / 255f);
-                    }
-                texture.SetPixels(pixels);
-                return texture;
+                return new Texture2D(image.Width, image.Height, image.Data) { name = name };
             }
             if (File.Exists(root + ".prefab"))
             {
