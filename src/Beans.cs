@@ -188,8 +188,8 @@ public class Beans : MonoBehaviour {
 		print("itemDieOnLastFrame " + itemDieOnLastFrame);
 		print("itemDieOnLastFrameString " + itemDieOnLastFrameString);
 		
-		/// Get Tier 5 die on the last frame
-		itemDieOnLastFrameString = (string)x.GetValueFromTier6( XMLLoad.xmlHashtable ,  "xml" , 0 , "ui" , 0 , "quickselect" , 0 , "category" , 0 , "item" , 0 , "dieonlastframe" , 0) ;
+		/// Get Tier 5 loop frames
+		if ((string)x.GetValueFromTier6( XMLLoad.xmlHashtable ,  "xml" , 0 , "ui" , 0 , "quickselect" , 0 , "category" , 0 , "item" , 0 , "loopframes" , 0) == "true") itemLoopFrames = true;
 		print("itemLoopFrames " + itemLoopFrames);
 		
 	}

@@ -2585,11 +2585,11 @@ public class Doll {
 			}
 			else
 			{
-				if(!celHashtable.ContainsKey(perspective+"_"+type))
-					celHashtable[perspective+"_"+type] = piece.Precomposite(0);
+				if(!celHashtable.ContainsKey(perspective+"_"+type+layer))
+					celHashtable[perspective+"_"+type+layer] = piece.Precomposite(0);
 				try
 				{
-					GameObject.FindWithTag(type).renderer.material.mainTexture = celHashtable[perspective+"_"+type] as Texture;
+					GameObject.FindWithTag(type).renderer.material.mainTexture = celHashtable[perspective+"_"+type+layer] as Texture;
 				}
 				catch(System.Exception ex)
 				{

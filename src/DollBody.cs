@@ -24,10 +24,10 @@ public class DollBody : MonoBehaviour
 		print("dollBodyPlacement is "+dollBodyPlacement) ;
 		Vector2 dollBodyCoord = Camera.main.ScreenToWorldPoint(dollBodyPlacement);
 		print("dollBodyCoord is "+dollBodyCoord) ;
-		// Instantiate names the copy after its prefab plus "(Clone)", and the lookup below depends
-		// on that; with several clones, any one may be rotated.
+		// The copy made here is the one turned, whatever its prefab's name and however many of these
+		// components run.
 		GameObject Instance = Instantiate(doll_body, dollBodyPlacement, Quaternion.identity ) as GameObject;
-		GameObject temp = GameObject.Find ("doll_body_pf(Clone)");
+		GameObject temp = Instance;
 		temp.transform.Rotate(270,180,0);
 		
 	}

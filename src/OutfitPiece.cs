@@ -188,7 +188,7 @@ public class OutfitPiece
     else if (hasLines && hasColor1 && !hasColor2)
       output = c.CompositeTwoTextures(c.GetSpriteFromSheet(Resources.Load(path + "_lines_sprite.0001") as Texture2D, celWidth, celHeight, outfitCel), c.GetSpriteFromSheet(Resources.Load(path + "_color1_sprite.0001") as Texture2D, celWidth, celHeight, outfitCel), color1);
     else if (hasLines && !hasColor1 && hasColor2)
-      output = c.CompositeTwoTextures(c.GetSpriteFromSheet(Resources.Load(path + "_lines_sprite.0001") as Texture2D, celWidth, celHeight, outfitCel), c.GetSpriteFromSheet(Resources.Load(path + "_color2_sprite.0001") as Texture2D, celWidth, celHeight, outfitCel), color1);
+      output = c.CompositeTwoTextures(c.GetSpriteFromSheet(Resources.Load(path + "_lines_sprite.0001") as Texture2D, celWidth, celHeight, outfitCel), c.GetSpriteFromSheet(Resources.Load(path + "_color2_sprite.0001") as Texture2D, celWidth, celHeight, outfitCel), color2);
     else if (!hasLines && (hasColor1 && hasColor2))
     {
       // A non-primary piece swaps its colours: the color1 sheet is tinted with color2 and the

@@ -16,9 +16,9 @@ public class Rice : MonoBehaviour
 	// Use this for initialization
 	public Rice() : base()
 	{
-		// Reads the folder at construction, so it depends on the working directory containing
-		// Assets/Resources.
-		fileInfo = info.GetFiles();
+		// Reads the folder at construction, from the working directory's Assets/Resources; where
+		// there is no such folder, as in a built player, there are no files to count.
+		fileInfo = info.Exists ? info.GetFiles() : new FileInfo[0];
 		stringPattern = "_pf";
 		// Both arrays are sized to the count of files matching "_pf"; their slots start out empty.
 		textureArray = new Texture[u.GetResourcesCount((object) fileInfo, stringPattern)];

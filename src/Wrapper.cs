@@ -80,7 +80,7 @@ public class Wrapper {
 		// This preset array is replaced by the result of Split on every pass of the loop.
 		string[] tempWords = new string[5];
 		// Outfit entries are written by index from 0 to outfits.Length minus 1. An outfit the
-		// hashtable holds past that count is left unchanged.
+		// hashtable holds past that count was added after the snapshot and is dropped below.
 		for (int i = 0; i < outfits.Length; i++) {
 			// Split must return at least five parts. An outfit name or value that holds an
 			// underscore shifts every part after it, and fewer than five parts throws
@@ -93,6 +93,8 @@ public class Wrapper {
 			x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", i, "primary", 0, tempWords[3]);
 			x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", i, "layer", 0, tempWords[4]);
 		}
+		XMLNodeList setupOutfits = (XMLNodeList) ((XMLNode) ((XMLNodeList) ((XMLNode) ((XMLNodeList) ((XMLNode) ((XMLNodeList) XMLLoad.xmlHashtable["xml"])[0])["char"])[0])["setup"])[0])["outfit"];
+		setupOutfits.RemoveRange(outfits.Length, setupOutfits.Count - outfits.Length);
 	}
 	
 	public virtual void Main ()

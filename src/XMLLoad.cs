@@ -222,16 +222,14 @@ public class XMLLoad {
 				// Values that are not enumerable make the cast throw; the empty catch turns that
 				// into "no children here" and moves on to the next key.
 				foreach (object IDObject in (IEnumerable)tier1IDSelectHashTable.Value){
-					// The call is repeated once per node in the list, each time with the same
-					// tier1ID.
+					// tier1ID counts the nodes of this list in order, so each sibling is searched.
 					SetTwoTier2ElementValues(xmlHashtable, element1Name, element1Value, element2Name, element2Value, tier1Tag, tier1ID);
+					tier1ID++;
 				}
 				
 			}catch{
 			
 			}
-			
-			tier1ID++;
 		}
 	}
 	

@@ -138,7 +138,7 @@ public class Composite
         multipliedColor = 0f;
         for (int count = 0; count < resultPixels.Length; count++) {
             // This is the Porter-Duff "over" operation with texture1 as the source on top. Where
-            // both alphas are 0, blended.a is 0 and the colour channels divide by zero.
+            // both alphas are 0, blended.a is 0 and the pixel is clear, not a division by zero.
             blended.a = resultPixels[count].a + texture2Pixels[count].a * (1 - resultPixels[count].a);
 
             multipliedColor = texture2Pixels[count].r * texture2Pixels[count].a;
@@ -149,6 +149,8 @@ public class Composite
 
             multipliedColor = texture2Pixels[count].b * texture2Pixels[count].a;
             blended.b = (multipliedColor + resultPixels[count].a * (resultPixels[count].b - multipliedColor)) / blended.a;
+            if (blended.a == 0)
+                blended = Color.clear;
 
             // The blended colour is a struct copied into the array element, so reusing one
             // variable across the loop is fine.

@@ -22,8 +22,11 @@ public class DataTests
         x.SetTier4Value(t, "xml", 0, "char", 0, "setup", 0, "skinColor", 0, "red");
         x.SetTier4Name(t, "xml", 0, "char", 0, "setup", 0, "outfit", 0, "tshirt");
         x.SetTier5Value(t, "xml", 0, "char", 0, "setup", 0, "outfit", 1, "color1", 0, "pink");
+        XMLNodeList outfits = (XMLNodeList)((XMLNode)((XMLNodeList)((XMLNode)((XMLNodeList)((XMLNode)((XMLNodeList)t["xml"])[0])["char"])[0])["setup"])[0])["outfit"];
+        outfits.Add(outfits[0]);
         Doll.tofuPoints = 0;
         saved.restore();
+        Assert.Equal(2, x.GetTier4IDCount(t, "xml", 0, "char", 0, "setup", 0, "outfit"));
         Assert.Equal("peach", Engine.Setup("skinColor"));
         Assert.Equal("short-sleeved tshirt", x.GetNameFromTier4(t, "xml", 0, "char", 0, "setup", 0, "outfit", 0));
         Assert.Equal("green", x.GetValueFromTier5(t, "xml", 0, "char", 0, "setup", 0, "outfit", 1, "color1", 0));
@@ -53,6 +56,11 @@ public class DataTests
         Assert.Equal("beverages_water_tx", picture.name);
         Assert.Equal("beverages_water_pf", prefab.name);
         Assert.NotNull(prefab.GetComponent<DragObject>());
+
+        // Under a table whose top tag holds several nodes, every one of them is searched.
+        XMLNode quickselect = (XMLNode)((XMLNodeList)((XMLNode)((XMLNodeList)((XMLNode)((XMLNodeList)Engine.LoadTable()["xml"])[0])["ui"])[0])["quickselect"])[0];
+        x.SetTwoElementValues(quickselect, "texturename", "property7", "prefabname", "property6");
+        Assert.Equal("beverages_water_tx", (x.GetValueFromTier3(quickselect, "category", beverages, "item", 0, "property7", 0) as Texture2D)?.name);
     }
 
     [Theory]
@@ -96,7 +104,7 @@ public class DataTests
         Color skin = Color.red;
         object[] args = { "style0000", "rest", 0, "0001", skin, "style0000", "rest", 0, "0001", "style0000", "rest", 0, "0001", Color.cyan, Color.white, true,
             "style0000", "rest", 0, "0001", Color.cyan, Color.white, true, "style0000", "rest", 0, "0001", "style0000", "rest", 0, "0001", "style0000", "rest", 0, "0001", Color.green };
-        // Art is clear around the head; where the mouth is clear too, "over" divides zero by zero.
+        // Art is clear around the head; where the mouth is clear too, "over" has no alpha to divide by.
         Texture2D sheet = (Texture2D)Resources.Load("Character/style0000_front_head_rest_color1_sprite.0001");
         sheet.SetPixels(Engine.Filled(sheet.width, sheet.height, Color.clear).GetPixels());
         Texture2D front = Head(d, "front", args);
@@ -123,5 +131,8 @@ public class DataTests
         Assert.Equal(2, d.TopmostOutfitPiece(new UnityScript.Lang.Array(skin, lines, glove, new OutfitPiece("handLeft", "style0000", true, false, true, false, Color.red, Color.black, true, 2))));
         Assert.Equal(Color.red, d.SetBodyPart(new UnityScript.Lang.Array(skin, lines)).GetPixel(3, 3));
         Assert.Equal(Color.cyan, d.SetBodyPart(new UnityScript.Lang.Array(skin, lines, glove)).GetPixel(3, 3));
+        Doll.perspective = "rightSide";
+        OutfitPiece shoe = new OutfitPiece("shoeRight", "style0001", true, true, false, true, Color.red, Color.green, true, 1);
+        Assert.Equal(Color.green, shoe.Precomposite(0).GetPixel(60, 30));
     }
 }

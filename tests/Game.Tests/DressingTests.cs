@@ -150,6 +150,7 @@ public class DressingTests
         Engine.Click(SwatchX, SwatchY(2), 3);
         Assert.Equal("red", x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", 0, "color1", 0));
         Assert.Equal(Color.red, Engine.Pixel("armUpperLeft", 1));
+        Assert.Equal(Color.red, Engine.Pixel("armLowerLeft"));
         Engine.Click(AcceptX, ButtonY);
         Engine.Click(Activities, Tab);
         Engine.Click(Appearance, Tab);

@@ -83,6 +83,8 @@ public class HudTests
             Assert.Equal(SystemInfo.operatingSystem.Split(' ')[0], printed.Trim());
         }
         finally { Directory.SetCurrentDirectory(dir); }
+        // Where there is no Assets/Resources folder, as in a built player, there is nothing to count.
+        Assert.Empty(new GameObject("rice", typeof(Rice)).GetComponent<Rice>().prefabArray);
     }
 
     [Fact]
@@ -91,11 +93,14 @@ public class HudTests
         Engine.Start("dressing");
         GameObject holder = new GameObject("body", typeof(DollBody));
         holder.GetComponent<DollBody>().doll_body = Resources.Load("doll_body_pf") as GameObject;
+        GameObject other = new GameObject("other body", typeof(DollBody));
+        other.GetComponent<DollBody>().doll_body = Resources.Load("ui_launchpad_pf") as GameObject;
         GameObject sprite = new GameObject("sprite", typeof(MeshRenderer), typeof(SpriteCellOffset));
         Player.RunFrames(105);
         GameObject body = GameObject.Find("doll_body_pf(Clone)");
         Assert.Equal(new Vector3(9.6f, 0.01f, -8), body.transform.position);
         Assert.True(Quaternion.Angle(Quaternion.Euler(270, 180, 0), body.transform.rotation) < 0.1f);
+        Assert.True(Quaternion.Angle(Quaternion.Euler(270, 180, 0), GameObject.Find("ui_launchpad_pf(Clone)").transform.rotation) < 0.1f);
         Assert.Equal(new Vector2(11f / 24, 0), sprite.renderer.material.mainTextureOffset);
         Assert.Equal(new Vector2(1f / 24, 1), sprite.renderer.material.mainTextureScale);
     }
