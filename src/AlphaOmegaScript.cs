@@ -124,12 +124,12 @@ public class AlphaOmegaScript : MonoBehaviour
   }
 
   /// <summary>
-  /// Only acts once Awake has filled the table; it then saves everything and quits, so pausing ends
-  /// the app.
+  /// Only acts on a pause, not on a resume, and once Awake has filled the table; it then saves
+  /// everything and quits, so pausing ends the app.
   /// </summary>
-  public virtual void OnApplicationPause()
+  public virtual void OnApplicationPause(bool pauseStatus)
   {
-    if (XMLLoad.xmlHashtable != null)
+    if (pauseStatus && XMLLoad.xmlHashtable != null)
     {
       this.OnApplicationQuit();
       Application.Quit();

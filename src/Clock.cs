@@ -61,6 +61,8 @@ public class Clock : MonoBehaviour
 
             // The text is cleared here because Display writes text only in digital mode.
             this.guiText.text = string.Empty;
+            // New hands start from now, not from the last analog frame.
+            oldTime = Time.realtimeSinceStartup;
         } else if (isAnalog == false && secondHand) {
             Destroy(secondHand);
             Destroy(minuteHand);

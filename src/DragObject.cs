@@ -125,8 +125,9 @@ public class DragObject : MonoBehaviour
 	//Start() method
 	public virtual void  Start ()
 	{
-		// Shows the tile at (uIndex, vIndex) and then moves one tile along u. With uvTile.x = 4,
-		// each step adds 0.25. This relies on uvTile and spriteSize already being set by Main.
+		// Shows the tile at (uIndex, vIndex) and then moves one tile along u, or at a row's end to
+		// the next row. With uvTile.x = 4, each step adds 0.25. This relies on uvTile and
+		// spriteSize already being set by Main.
 		if (multiframeObject==true)
 		{
 			Vector2 uvOffset = new Vector2(uIndex,vIndex) ;
@@ -134,7 +135,8 @@ public class DragObject : MonoBehaviour
 			renderer.material.SetTextureScale("_MainTex",spriteSize);
 		}
 		currentFrame +=1;
-		uIndex += 1.0f / uvTile.x ;
+		uIndex = currentFrame % uvTile.x / uvTile.x ;
+		vIndex = Mathf.Floor(currentFrame / uvTile.x) / uvTile.y ;
 		if (soundCreate != null)
 			playSound (soundCreate) ;
 		myRigidbody = rigidbody ;
@@ -142,7 +144,7 @@ public class DragObject : MonoBehaviour
 		int Value2 =  180;
 		Quaternion Quaternion2 ;
 		Quaternion2 = myTransform.rotation;
-		float Value = (Quaternion2.y = Value2);
+		Quaternion2 *= Quaternion.Euler(0, Value2, 0);
 		myTransform.rotation = Quaternion2;
 		if (!cam)
 			cam = Camera.main;
@@ -192,8 +194,12 @@ public class DragObject : MonoBehaviour
 			playSound(soundOnPress) ;
 		canMove = true ;
 		myTransform.Translate (Vector3.up * addHeightWhenClicked);
-		gravitySetting = myRigidbody.useGravity ;
-		freezeRotationSetting = myRigidbody.freezeRotation ;
+		// Settings still overridden since Start are not saved again, so OnMouseUp restores the
+		// item's own.
+		if (myRigidbody.useGravity) {
+			gravitySetting = myRigidbody.useGravity ;
+			freezeRotationSetting = myRigidbody.freezeRotation ;
+		}
 		myRigidbody.useGravity = false ;
 		myRigidbody.freezeRotation = freezeRotationOnDrag ;
 		// Captured after the lift, so FixedUpdate holds the item at the raised height while
@@ -491,8 +497,9 @@ public class DragObject : MonoBehaviour
 		// array's length cannot be played.
 		playSound(soundActionArray[currentFrame]);
 		currentFrame +=1;
-		// vIndex is never changed in this class, so frames advance along u only.
-		uIndex += 1.0f / uvTile.x ;
+		// Frames advance along u, and past a row's last frame into the next row along v.
+		uIndex = currentFrame % uvTile.x / uvTile.x ;
+		vIndex = Mathf.Floor(currentFrame / uvTile.x) / uvTile.y ;
 	}
     //OnTriggerEnter method
     public virtual void  OnTriggerEnter ( Collider other){if (other.tag == "eating") isColliding = true;	}

@@ -63,7 +63,7 @@ public class EatingScript : MonoBehaviour
 		{
 			// The UI XML is loaded once on demand and cached in a static table shared by later
 			// calls.
-			XMLLoad.xmlHashtable = x.ReadXMLIntoHashTable(Application.dataPath + "/Resources/uiInit.xml");
+			XMLLoad.xmlHashtable = x.ReadXMLIntoHashTable("uiInit");
 			i = q.CreateQuickselectCategorySelector();
 		}
 			
@@ -451,14 +451,13 @@ public class EatingScript : MonoBehaviour
 						break;
 
 					case "sometimesFoods":
-						// Any count other than exactly the maximum, even below it, gets the
-						// overeating message.
+						// Only a count past the maximum gets the overeating message.
 						if (Doll.vital7 == Doll.vital7MaxLength)
 						{
 							sentiment.NewMessage(new string[] {"Mmm, a treat!  That's all the 'Sometimes Foods' I need, though."});
 							timeLastSentimentPosted = timer + sentLength;
 						}
-						else
+						else if (Doll.vital7 > Doll.vital7MaxLength)
 						{
 							sentiment.NewMessage(new string[] {"Wow, I don't feel so good.  I ate more 'Sometimes Foods' than I should have.", "NO MORE, PLEASE!", 
 							"I feel bloated.  I've had too much 'Sometimes Foods' to eat!"});

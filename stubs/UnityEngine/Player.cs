@@ -81,7 +81,8 @@ namespace UnityEngine
         public static void MouseMove(Vector3 screenPoint) => Input.mousePosition = screenPoint;
         public static void MouseUp() => pendingRelease = true;
 
-        public static void Pause() { SendToAll("OnApplicationPause", true); if (quitRequested) Quit(); }
+        /// <summary>Pauses the application, or with false resumes it.</summary>
+        public static void Pause(bool paused = true) { SendToAll("OnApplicationPause", paused); if (quitRequested) Quit(); }
 
         public static void Quit()
         {

@@ -60,6 +60,9 @@ public class EatingTests
     public void DrawerPicksAGroupAndPutsOneUnmovedFoodOnThePlate()
     {
         Open();
+        XMLLoad.xmlHashtable = null;
+        Player.Frame();
+        Assert.NotNull(XMLLoad.xmlHashtable);
         Category(2);
         Assert.Equal(new Color(0.894f, 0.718f, 0.467f), GameObject.FindWithTag("ui_quickselect_background_gt").guiTexture.color);
         Food(0);
@@ -128,6 +131,7 @@ public class EatingTests
         Player.MouseUp();
         Player.RunFrames(2);
         Assert.True(apple);
+        Assert.True(apple.rigidbody.useGravity);
         Assert.Equal(0, Doll.vital1);
         Assert.NotEqual(QuickselectScrollDrawer.spawnWorldPoint.x, apple.transform.position.x);
     }
@@ -152,6 +156,15 @@ public class EatingTests
         Tap(cookie);
         Assert.Equal(new Vector2(0.25f, 0), cookie.renderer.material.mainTextureOffset);
         Assert.Equal(new Vector2(0.25f, 1), cookie.renderer.material.mainTextureScale);
+
+        // On a sheet of two rows, the fifth frame is the first of the second row.
+        Open();
+        new XMLLoad().SetTier6Value(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", 6, "item", 0, "uvtiley", 0, "2");
+        Category(6);
+        Food(0);
+        cookie = Plate("sometimesFoods_cookie_pf");
+        for (int i = 0; i < 5; i++) Tap(cookie);
+        Assert.Equal(new Vector2(0, 0.5f), cookie.renderer.material.mainTextureOffset);
     }
 
     [Fact]
