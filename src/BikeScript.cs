@@ -54,15 +54,16 @@ public class BikeScript : MonoBehaviour {
 			Time.timeScale = 1;
 			
 			ArrayList oldHairArray = new ArrayList() ;
-			// This collects hair keys but then clears the whole table, so nothing on the doll
-			// survives this exit. The automatic exit in Update removes only these keys.
+			// Only the right-side hair keys are removed, as the automatic exit in Update does.
 			foreach( object key in Doll.celHashtable.Keys ) {
 				string keyString = key as string;
 				if ( keyString.Contains( "rightSidehair" ) ) {
 					oldHairArray.Add( keyString );
 				}
 			}
-			Doll.celHashtable.Clear();
+			foreach( object oldHair in oldHairArray ) {
+				Doll.celHashtable.Remove( oldHair );
+			}
 			Doll.tempCelHashtable.Clear();
 			Doll.action = "rest";
 			Doll.nextAction = "rest";
@@ -75,9 +76,8 @@ public class BikeScript : MonoBehaviour {
 		d = new Doll();
 		u = new Utilities();
 		
-		// Integer division: a 1024x768 screen gives 1, not 1.33, and a portrait screen gives 0,
-		// which makes the scroll divisions yield infinity.
-		aspectRatio = Screen.width / Screen.height;
+		// A float division: a 1024x768 screen gives 1.33, and a portrait screen a ratio below 1.
+		aspectRatio = (float)Screen.width / Screen.height;
 		
 		// Dividing by timeScale keeps the face animation near 24 frames per real second. deltaTime
 		// is already scaled, so this cancels the scaling.

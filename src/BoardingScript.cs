@@ -72,7 +72,7 @@ public class BoardingScript : MonoBehaviour {
 		/// New Vital 9 - Sex Drive
 		Doll.vital9 = Mathf.FloorToInt( startingVital9 + (duration * timeMultiplier ) / 60 / 5 );
 		
-		aspectRatio = Screen.width / Screen.height;
+		aspectRatio = (float)Screen.width / Screen.height;
 		
 		frameTimer += Time.deltaTime * 24 / Time.timeScale;	// default 24
 		frameNumber = Mathf.FloorToInt(frameTimer);

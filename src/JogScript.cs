@@ -80,7 +80,7 @@ public class JogScript : MonoBehaviour
     // vital9 rises with real time jogged: 25 seconds at a multiplier of 48 adds 25*48/60/5 = 4.
     Doll.vital9 = (int)(startingVital9 + duration * timeMultiplier / 60 / 5);
 
-    aspectRatio = Screen.width / Screen.height;
+    aspectRatio = (float)Screen.width / Screen.height;
     // deltaTime is already scaled by timeScale, so dividing by it makes the face advance about 24
     // frames per real second at any pace.
     frameTimer = frameTimer + Time.deltaTime * 24 / Time.timeScale;

@@ -114,8 +114,8 @@ public class SkateScript : MonoBehaviour
 		// minutes, so 4 points.
 		Doll.vital9 = (int)(startingVital9 + (duration*this.timeMultiplier/60)/5); 
 		
-		// Integer division: a 960 by 640 screen gives 1, not 1.5.
-		aspectRatio = Screen.width/Screen.height;
+		// A float division: a 960 by 640 screen gives 1.5.
+		aspectRatio = (float)Screen.width/Screen.height;
 		
 		// Dividing by timeScale keeps the face animation at 24 frames per real second regardless
 		// of skating speed.

@@ -67,9 +67,8 @@ public class WalkScript : MonoBehaviour
 		// Time spent walking earns vital9 on top of its value at the start. With timeMultiplier
 		// 48, 10 seconds adds 10*48/60/5 = 1.6, which truncates to a gain of 1.
 		Doll.vital9 = (int)(startingVital9 + duration * timeMultiplier / 60 / 5);
-		// Both operands are ints, so this is integer division. A 1920x1080 screen gives 1, not
-		// 1.78.
-		aspectRatio = Screen.width / Screen.height;
+		// A float division: a 1920x1080 screen gives 1.78.
+		aspectRatio = (float)Screen.width / Screen.height;
 		
 		// Dividing by timeScale keeps the face animating at 24 frames per real second however far
 		// the walk has been slowed or sped up.
@@ -138,9 +137,10 @@ public class WalkScript : MonoBehaviour
 				}
 				// The switch to walk_to_pant waits for frame 29 so the cut happens at the end of
 				// the stride cycle.
-				if (currentFrame > 28)
+				if (currentFrame > 28) {
 					actor.animation.Play ("walk_to_pant");
-				actor.animation.PlayQueued ("walk_pant");
+					actor.animation.PlayQueued ("walk_pant");
+				}
 			}
 		}
 		// startedPant makes this branch run once. The 0.25 boost holds the scale off the 0.1 exit

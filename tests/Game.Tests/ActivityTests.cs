@@ -52,6 +52,23 @@ public class ActivityTests
         Assert.Empty(Player.Errors);
     }
 
+    [Theory]
+    [InlineData("walk")]
+    [InlineData("jog")]
+    [InlineData("bike")]
+    [InlineData("skate")]
+    [InlineData("boarding")]
+    public void TheBackgroundScrollsOnAPortraitScreen(string level)
+    {
+        Engine.Reset();
+        Levels.Register();
+        Player.SetScreenSize(670, 1191);
+        Reach(level, fresh: false);
+        Player.RunFrames(60);
+        float scrolled = GameObject.Find("background").renderer.material.mainTextureOffset.x;
+        Assert.True(scrolled > 0 && !float.IsInfinity(scrolled), scrolled.ToString());
+    }
+
     [Fact]
     public void TheActivityBarAddsUpOverTwoActivities()
     {
@@ -79,13 +96,16 @@ public class ActivityTests
 
     [Theory]
     [InlineData("walk")]
+    [InlineData("bike")]
     [InlineData("swim")]
     [InlineData("tv")]
     public void DoneReturnsAtOnce(string level)
     {
         Reach(level);
+        string[] kept = Doll.celHashtable.Keys.Cast<string>().Where(k => !k.Contains("rightSidehair")).ToArray();
         Engine.Click(DoneX, DoneY, 2);
         Assert.Equal("dressing", Application.loadedLevelName);
+        Assert.All(kept, k => Assert.True(Doll.celHashtable.ContainsKey(k)));
     }
 
     [Fact]
