@@ -138,7 +138,7 @@ public class Composite
         multipliedColor = 0f;
         for (int count = 0; count < resultPixels.Length; count++) {
             // This is the Porter-Duff "over" operation with texture1 as the source on top. Where
-            // both alphas are 0, blended.a is 0 and the pixel is clear, not a division by zero.
+            // both alphas are 0, blended.a is 0, the divisions give NaN, and the pixel is made clear.
             blended.a = resultPixels[count].a + texture2Pixels[count].a * (1 - resultPixels[count].a);
 
             multipliedColor = texture2Pixels[count].r * texture2Pixels[count].a;
