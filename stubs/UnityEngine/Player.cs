@@ -81,8 +81,7 @@ namespace UnityEngine
         public static void MouseMove(Vector3 screenPoint) => Input.mousePosition = screenPoint;
         public static void MouseUp() => pendingRelease = true;
 
-        /// <summary>Pauses the application, or with false resumes it.</summary>
-        public static void Pause(bool paused = true) { SendToAll("OnApplicationPause", paused); if (quitRequested) Quit(); }
+        public static void Pause() { SendToAll("OnApplicationPause", true); if (quitRequested) Quit(); }
 
         public static void Quit()
         {

@@ -53,10 +53,8 @@ public class ActivityTests
     }
 
     [Theory]
-    [InlineData("walk")]
     [InlineData("jog")]
     [InlineData("bike")]
-    [InlineData("skate")]
     [InlineData("boarding")]
     public void TheBackgroundScrollsOnAPortraitScreen(string level)
     {

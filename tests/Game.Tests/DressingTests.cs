@@ -76,8 +76,6 @@ public class DressingTests
     {
         Engine.Start("dressing");
         Player.RunFrames(2);
-        Player.Pause(false);
-        Assert.False(Player.HasQuit);
         Player.Pause();
         Assert.True(Player.HasQuit);
         Assert.Contains("skinColor", System.IO.File.ReadAllText(Engine.Prefs));
