@@ -68,6 +68,7 @@ public class Caption{
 			messageChanged = false;
 			if(timeSinceLastMessagePosted > messageDuration){
 				postActive = false;
+				UnityEngine.Object.Destroy(caption.renderer.material);
 				UnityEngine.Object.Destroy(caption);
 				UnityEngine.Object.Destroy(transparentPixel);
 			}

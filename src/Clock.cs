@@ -12,9 +12,9 @@ public class Clock : MonoBehaviour
     public string seconds;
     public bool isPM;
 
-    public static GameObject hourHand;
-    public static GameObject minuteHand;
-    public static GameObject secondHand;
+    public GameObject hourHand;
+    public GameObject minuteHand;
+    public GameObject secondHand;
 
     public float deltaTime;
     public float newTime;
@@ -22,8 +22,8 @@ public class Clock : MonoBehaviour
 
     public virtual void Update()
     {
-        // The hands are static, so one set is shared by every Clock instance. They are rebuilt
-        // whenever the second hand is missing, and destroyed when switching back to digital.
+        // Each Clock instance has its own hands. They are rebuilt whenever the second hand is
+        // missing, and destroyed when switching back to digital.
         if (isAnalog == true && !secondHand) {
             Debug.Log("Reset analog clock.");
 

@@ -62,7 +62,12 @@ public class ColorPicker
                 if (GUI.Button(new Rect(0, swatchHeight * i, swatchWidth, swatchHeight), swatches[i])) {
                     // Swatch i in the scroll list corresponds to the i-th colorpicker swatch
                     // entry. The name, not a colour value, is what gets stored on the character.
-                    newSwatchName = x.GetNameFromTier4(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", i);
+                    string pickedSwatchName = x.GetNameFromTier4(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", i);
+                    // A second click on the swatch just picked changes nothing, so oldSwatchName
+                    // keeps the value that Cancel restores.
+                    if (pickedSwatchName == newSwatchName)
+                        continue;
+                    newSwatchName = pickedSwatchName;
                     if (face_skin) {
                         // oldSwatchName is reread at every click, so after two picks Cancel
                         // restores the value that was current before the second pick, not the

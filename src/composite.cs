@@ -12,7 +12,9 @@ public class Composite
         Texture2D image2WithColor = null;
 
         image2WithColor = SetColorTexture(image2, swatch);
-        return OverOperator(image1, image2WithColor);
+        Texture2D result = OverOperator(image1, image2WithColor);
+        UnityEngine.Object.Destroy(image2WithColor);
+        return result;
     }
 
     public virtual Texture2D CompositeThreeTextures(Texture2D image1, Texture2D image2, Texture2D image3, Color swatch1, Color swatch2, bool primary)
@@ -35,7 +37,12 @@ public class Composite
         }
 
         // Layering order from top to bottom is image1, then image2, then image3.
-        return OverOperator(image1, OverOperator(image2WithPrimarySwatch, image3WithSecondarySwatch));
+        Texture2D lowerLayers = OverOperator(image2WithPrimarySwatch, image3WithSecondarySwatch);
+        Texture2D result = OverOperator(image1, lowerLayers);
+        UnityEngine.Object.Destroy(image2WithPrimarySwatch);
+        UnityEngine.Object.Destroy(image3WithSecondarySwatch);
+        UnityEngine.Object.Destroy(lowerLayers);
+        return result;
     }
 
     public virtual Texture2D SetColorTexture(Texture2D image, Color swatch)
