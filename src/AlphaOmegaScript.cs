@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,31 +33,26 @@ public class AlphaOmegaScript : MonoBehaviour
   public virtual void Awake()
   {
     this.bgImage = GameObject.Find("Background Image");
-    this.screenWidth = (float) Screen.width;
-    this.screenHeight = (float) Screen.height;
+    this.screenWidth = Screen.width;
+    this.screenHeight = Screen.height;
     this.screenRatio = (this.screenWidth / this.screenHeight);
-    string[] array;
-    int num;
-    float num2;
+    string[] outfits;
+    int index;
     Vector3 localScale;
-    float num3;
-    Vector3 localScale2;
     // 1.7777778 is 16/9. Wider screens stretch the background vertically by ratio/(16/9); narrower
     // ones stretch it horizontally by (16/9)/ratio. Example: 2560x1080 gives 2.370, so y scale
     // becomes 1.333; 1024x768 gives 1.333, so x scale becomes 1.333.
     if (this.screenRatio >= 1.7777778f)
     {
-      num2 = this.screenRatio / 1.7777778f;
       localScale = this.bgImage.transform.localScale;
-      localScale.y = num2;
+      localScale.y = this.screenRatio / 1.7777778f;
       this.bgImage.transform.localScale = localScale;
     }
     else
     {
-      num3 = 1.7777778f / this.screenRatio;
-      localScale2 = this.bgImage.transform.localScale;
-      localScale2.x = num3;
-      this.bgImage.transform.localScale = localScale2;
+      localScale = this.bgImage.transform.localScale;
+      localScale.x = 1.7777778f / this.screenRatio;
+      this.bgImage.transform.localScale = localScale;
     }
     this.x = new XMLLoad();
     // The table is static, so restoring only when it is still null keeps a scene reload from
@@ -69,54 +63,54 @@ public class AlphaOmegaScript : MonoBehaviour
       // Each key is applied only when present, so on a first run the defaults loaded from uiInit
       // stay in place.
       if (PlayerPrefs.HasKey("headShapeStyle"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "headShapeStyle", 0, (object) PlayerPrefs.GetString("headShapeStyle"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "headShapeStyle", 0, PlayerPrefs.GetString("headShapeStyle"));
       if (PlayerPrefs.HasKey("skinColor"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "skinColor", 0, (object) PlayerPrefs.GetString("skinColor"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "skinColor", 0, PlayerPrefs.GetString("skinColor"));
       if (PlayerPrefs.HasKey("mouthStyle"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "mouthStyle", 0, (object) PlayerPrefs.GetString("mouthStyle"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "mouthStyle", 0, PlayerPrefs.GetString("mouthStyle"));
       if (PlayerPrefs.HasKey("leftEyeStyle"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyeStyle", 0, (object) PlayerPrefs.GetString("leftEyeStyle"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyeStyle", 0, PlayerPrefs.GetString("leftEyeStyle"));
       if (PlayerPrefs.HasKey("leftEyeColor1"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyeColor1", 0, (object) PlayerPrefs.GetString("leftEyeColor1"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyeColor1", 0, PlayerPrefs.GetString("leftEyeColor1"));
       if (PlayerPrefs.HasKey("leftEyeColor2"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyeColor2", 0, (object) PlayerPrefs.GetString("leftEyeColor2"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyeColor2", 0, PlayerPrefs.GetString("leftEyeColor2"));
       if (PlayerPrefs.HasKey("leftEyePrimaryColor"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyePrimaryColor", 0, (object) PlayerPrefs.GetString("leftEyePrimaryColor"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyePrimaryColor", 0, PlayerPrefs.GetString("leftEyePrimaryColor"));
       if (PlayerPrefs.HasKey("rightEyeStyle"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyeStyle", 0, (object) PlayerPrefs.GetString("rightEyeStyle"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyeStyle", 0, PlayerPrefs.GetString("rightEyeStyle"));
       if (PlayerPrefs.HasKey("rightEyeColor1"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyeColor1", 0, (object) PlayerPrefs.GetString("rightEyeColor1"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyeColor1", 0, PlayerPrefs.GetString("rightEyeColor1"));
       if (PlayerPrefs.HasKey("rightEyeColor2"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyeColor2", 0, (object) PlayerPrefs.GetString("rightEyeColor2"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyeColor2", 0, PlayerPrefs.GetString("rightEyeColor2"));
       if (PlayerPrefs.HasKey("rightEyePrimaryColor"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyePrimaryColor", 0, (object) PlayerPrefs.GetString("rightEyePrimaryColor"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyePrimaryColor", 0, PlayerPrefs.GetString("rightEyePrimaryColor"));
       if (PlayerPrefs.HasKey("leftEyebrowStyle"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyebrowStyle", 0, (object) PlayerPrefs.GetString("leftEyebrowStyle"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "leftEyebrowStyle", 0, PlayerPrefs.GetString("leftEyebrowStyle"));
       if (PlayerPrefs.HasKey("rightEyebrowStyle"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyebrowStyle", 0, (object) PlayerPrefs.GetString("rightEyebrowStyle"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "rightEyebrowStyle", 0, PlayerPrefs.GetString("rightEyebrowStyle"));
       if (PlayerPrefs.HasKey("hairStyle"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairStyle", 0, (object) PlayerPrefs.GetString("hairStyle"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairStyle", 0, PlayerPrefs.GetString("hairStyle"));
       if (PlayerPrefs.HasKey("hairColor"))
-        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairColor", 0, (object) PlayerPrefs.GetString("hairColor"));
+        this.x.SetTier4Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairColor", 0, PlayerPrefs.GetString("hairColor"));
       if (PlayerPrefs.HasKey("tofuPoints"))
         Doll.tofuPoints = PlayerPrefs.GetInt("tofuPoints");
       if (PlayerPrefs.HasKey("outfits"))
       {
         // The saved string starts with '~', so element 0 is empty and the loop begins at 1,
-        // writing outfit slot num-1. Example: "~a_1_2_3_4~b_5_6_7_8" fills slots 0 and 1.
-        array = PlayerPrefs.GetString("outfits").Split(new char[1] {'~'});
-        string[] span = new string[5];
-        for (num = 1; num < array.Length; num = checked (num + 1))
+        // writing outfit slot index-1. Example: "~a_1_2_3_4~b_5_6_7_8" fills slots 0 and 1.
+        outfits = PlayerPrefs.GetString("outfits").Split('~');
+        string[] fields;
+        for (index = 1; index < outfits.Length; index++)
         {
           // Each entry must hold at least five '_'-separated fields: name, color1, color2,
           // primary, layer. Fewer fields throw IndexOutOfRangeException and stop Awake before the
           // Doll is created.
-          span = array[num].Split(new char[1] {'_'});
-          this.x.SetTier4Name(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", checked (num - 1), (object) span[0]);
-          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", checked (num - 1), "color1", 0, (object) span[1]);
-          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", checked (num - 1), "color2", 0, (object) span[2]);
-          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", checked (num - 1), "primary", 0, (object) span[3]);
-          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", checked (num - 1), "layer", 0, (object) span[4]);
+          fields = outfits[index].Split('_');
+          this.x.SetTier4Name(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index - 1, fields[0]);
+          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index - 1, "color1", 0, fields[1]);
+          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index - 1, "color2", 0, fields[2]);
+          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index - 1, "primary", 0, fields[3]);
+          this.x.SetTier5Value(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index - 1, "layer", 0, fields[4]);
         }
       }
     }
@@ -147,21 +141,18 @@ public class AlphaOmegaScript : MonoBehaviour
       // runs.
       try
       {
-        UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+        UnityScript.Lang.Array hairKeys = new UnityScript.Lang.Array();
         IDictionaryEnumerator enumerator = Doll.celHashtable.GetEnumerator();
         // Keys are collected first and removed afterwards because removing entries while
         // enumerating the Hashtable would invalidate the enumerator.
         while (enumerator.MoveNext())
         {
-          string text = enumerator.Key as string;
-          if (text.Contains("rightSidehair"))
-            array.Add((object) text);
+          string key = enumerator.Key as string;
+          if (key.Contains("rightSidehair"))
+            hairKeys.Add(key);
         }
-        object obj;
-        for (IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator((object) array); enumerator2.MoveNext(); Doll.celHashtable.Remove(obj))
-        {
-          obj = enumerator2.Current;
-        }
+        foreach (object key in hairKeys)
+          Doll.celHashtable.Remove(key);
       }
       catch (Exception)
       {
@@ -185,17 +176,17 @@ public class AlphaOmegaScript : MonoBehaviour
     PlayerPrefs.SetString("hairStyle", (string) this.x.GetValueFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairStyle", 0));
     PlayerPrefs.SetString("hairColor", (string) this.x.GetValueFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairColor", 0));
     int tier4IDCount = this.x.GetTier4IDCount(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit");
-    string text2 = string.Empty;
+    string outfits = string.Empty;
     // Builds the same "~name_color1_color2_primary_layer" format that Awake parses, one segment
     // per outfit, so the two methods must change together.
-    for (int index = 0; index < tier4IDCount; index = checked (index + 1))
+    for (int index = 0; index < tier4IDCount; index++)
     {
       // A field that is not a string becomes null through 'as string', and its segment loses that
       // text while keeping the '_' separator.
-      text2 = text2 + "~" + this.x.GetNameFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index) + RuntimeServices.op_Addition("_", this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "color1", 0) as string);
-      text2 = text2 + RuntimeServices.op_Addition("_", this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "color2", 0) as string) + RuntimeServices.op_Addition("_", this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "primary", 0) as string) + RuntimeServices.op_Addition("_", this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "layer", 0) as string);
+      outfits = outfits + "~" + this.x.GetNameFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index) + "_" + (this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "color1", 0) as string);
+      outfits = outfits + "_" + (this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "color2", 0) as string) + "_" + (this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "primary", 0) as string) + "_" + (this.x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", index, "layer", 0) as string);
     }
-    PlayerPrefs.SetString("outfits", text2);
+    PlayerPrefs.SetString("outfits", outfits);
     PlayerPrefs.SetInt("tofuPoints", Doll.tofuPoints);
     // Forces the writes to storage now, because the application may end right after this call.
     PlayerPrefs.Save();
