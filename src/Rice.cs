@@ -21,8 +21,8 @@ public class Rice : MonoBehaviour
 		fileInfo = info.Exists ? info.GetFiles() : new FileInfo[0];
 		stringPattern = "_pf";
 		// Both arrays are sized to the count of files matching "_pf"; their slots start out empty.
-		textureArray = new Texture[u.GetResourcesCount((object) fileInfo, stringPattern)];
-		prefabArray = new GameObject[u.GetResourcesCount((object) fileInfo, stringPattern)];
+		textureArray = new Texture[u.GetResourcesCount(fileInfo, stringPattern)];
+		prefabArray = new GameObject[u.GetResourcesCount(fileInfo, stringPattern)];
 	}
 	
 	public virtual void Main()

@@ -21,19 +21,16 @@ public class Utilities
     public virtual int GetResourcesCount(object fileInfo, string stringPattern)
     {
         string s = null;
-        int i = 0;
-        var enumerator = UnityRuntimeServices.GetEnumerator(fileInfo);
-        while (enumerator.MoveNext())
+        int count = 0;
+        foreach (object obj in (IEnumerable)fileInfo)
         {
-            object obj = enumerator.Current;
             s = obj.ToString();
-            UnityRuntimeServices.Update(enumerator, obj);
             if (s.IndexOf(stringPattern) != -1)
             {
-                i++;
+                count++;
             }
         }
-        return i;
+        return count;
     }
 
     public virtual bool Contains(string string2Check, string pattern2LookFor)
@@ -47,15 +44,8 @@ public class Utilities
     /// </summary>
     public static string DetermineOperatingSystem()
     {
-        string s = null;
-        string t = null;
-        s = SystemInfo.operatingSystem.ToString();
-        string[] o1 = s.Split(new char[]
-        {
-            ' '
-        });
-        t = o1[0];
-        return t;
+        string[] words = SystemInfo.operatingSystem.Split(' ');
+        return words[0];
     }
 
     /// <summary>
@@ -63,19 +53,14 @@ public class Utilities
     /// </summary>
     public virtual string ParseOperatingSystemPath(string oSID, string stringToBeEdited)
     {
-        string s = null;
-        string t;
         if (oSID == "Windows")
         {
-            s = GetFileNameFromPath("\\", stringToBeEdited);
-            t = s;
+            return GetFileNameFromPath("\\", stringToBeEdited);
         }
         else
         {
-            s = GetFileNameFromPath("/", stringToBeEdited);
-            t = s;
+            return GetFileNameFromPath("/", stringToBeEdited);
         }
-        return t;
     }
 
     /// <summary>
@@ -84,15 +69,9 @@ public class Utilities
     /// </summary>
     public virtual string GetFileNameFromPath(string delimiter, string stringToBeEdited)
     {
-        string[] sa = null;
-        sa = stringToBeEdited.Split(new char[]
-        {
-            delimiter[0]
-        });
-        Debug.Log("test" + UnityRuntimeServices.GetTypeOf(sa));
-        string s = null;
-        s = sa[UnityScript.Lang.Extensions.get_length((System.Array)(sa)) - 1];
-        return s;
+        string[] sa = stringToBeEdited.Split(delimiter[0]);
+        Debug.Log("test" + sa.GetType());
+        return sa[sa.Length - 1];
     }
 
     /// <summary>
@@ -100,13 +79,8 @@ public class Utilities
     /// </summary>
     public virtual string StripExtension(string fileNameWithExtension)
     {
-        string[] sa = fileNameWithExtension.Split(new char[]
-        {
-            '.'
-        });
-        string s = null;
-        s = sa[0];
-        return s;
+        string[] sa = fileNameWithExtension.Split('.');
+        return sa[0];
     }
 
     /// <summary>
@@ -114,11 +88,8 @@ public class Utilities
     /// </summary>
     public virtual float OffsetCoordinateByScaledWidth(float coordinate)
     {
-        float f;
-        f = 0f;
-        float i = 1191;
-        f = Screen.width / i * coordinate;
-        return f;
+        float referenceWidth = 1191;
+        return Screen.width / referenceWidth * coordinate;
     }
 
     /// <summary>
@@ -126,11 +97,8 @@ public class Utilities
     /// </summary>
     public virtual float OffsetCoordinateByScaledHeight(float coordinate)
     {
-        float f;
-        f = 0f;
-        float i = 670;
-        f = Screen.height / i * coordinate;
-        return f;
+        float referenceHeight = 670;
+        return Screen.height / referenceHeight * coordinate;
     }
 
     /// <summary>
@@ -154,59 +122,35 @@ public class Utilities
     /// </summary>
     public virtual Vector3 ConvertGUIPointToWorldPoint(Vector3 coordinateToConvert)
     {
-        Vector3 v3;
-        v3 = new Vector3();
-        v3 = ScaleScreenCoordinates(coordinateToConvert);
-        Vector3 vto;
-        vto = new Vector3();
-        vto = ConvertGUICoordinatestoWorldSpace(v3);
-        return vto;
+        return ConvertGUICoordinatestoWorldSpace(ScaleScreenCoordinates(coordinateToConvert));
     }
 
     public virtual Vector3 ScaleScreenCoordinates(Vector3 coordinateToScale)
     {
-        Vector3 v3;
-        v3 = new Vector3();
-        v3 = new Vector3(OffsetCoordinateByScaledWidth(coordinateToScale.x), OffsetCoordinateByScaledHeight(coordinateToScale.y), coordinateToScale.z);
-        return v3;
+        return new Vector3(OffsetCoordinateByScaledWidth(coordinateToScale.x), OffsetCoordinateByScaledHeight(coordinateToScale.y), coordinateToScale.z);
     }
 
     public virtual Vector3 GetMaxScreenCoordinates()
     {
-        Vector3 v;
-        v = new Vector3();
         // A depth of 15 puts the point 15 units in front of the camera.
-        v = new Vector3(Screen.width, Screen.height, 15.0f);
-        Vector3 v1;
-        v1 = new Vector3();
-        v1 = ConvertGUICoordinatestoWorldSpace(v);
-        return v1;
+        return ConvertGUICoordinatestoWorldSpace(new Vector3(Screen.width, Screen.height, 15.0f));
     }
 
     public virtual Vector3 ConvertGUICoordinatestoWorldSpace(Vector3 coordinateToConvert)
     {
-        Vector3 v;
-        v = new Vector3();
         // Needs a camera tagged MainCamera; z must be the distance from the camera.
-        v = Camera.main.ScreenToWorldPoint(coordinateToConvert);
-        return v;
+        return Camera.main.ScreenToWorldPoint(coordinateToConvert);
     }
 
     public virtual Vector3 GetObjectCenterFromUpperRight(Vector3 coordinate, float objectWidth, float objectHeight)
     {
-        Vector3 v;
-        v = new Vector3();
         // Shifts along x and z; y is left unchanged because objects lie on the x/z plane.
-        v = new Vector3(coordinate.x - objectWidth * .5f, coordinate.y, coordinate.z - objectHeight * .5f);
-        return v;
+        return new Vector3(coordinate.x - objectWidth * .5f, coordinate.y, coordinate.z - objectHeight * .5f);
     }
 
     public virtual Vector3 GetSpawnPoint(Vector3 coordinate, float offsetX, float offsetY, float offsetZ)
     {
-        Vector3 v;
-        v = new Vector3();
-        v = new Vector3(coordinate.x - offsetX, coordinate.y + offsetY, coordinate.z - offsetZ);
-        return v;
+        return new Vector3(coordinate.x - offsetX, coordinate.y + offsetY, coordinate.z - offsetZ);
     }
 
     public virtual GameObject CreateSpawnedObject(Hashtable xmlhashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID, Vector3 spawnWorldPoint)
@@ -226,54 +170,40 @@ public class Utilities
 
     public virtual Vector2 GetCategoryPosition(Hashtable xmlHashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID, string tier6Tag, int Tier6ID)
     {
-        float x;
-        x = 0f;
-        float y;
-        y = 0f;
-        Vector2 v2;
-        v2 = new Vector2();
-        Vector2 temp = default(Vector2);
         // Any tag other than "pos" returns (0, 0).
         if (tier6Tag == "pos")
         {
-            x = float.Parse(this.x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "posx", 0) as string);
+            float x = float.Parse(this.x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "posx", 0) as string);
             Boo.Lang.Builtins.print("coordinate 1" + x);
-            y = float.Parse(this.x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "posy", 0) as string);
+            float y = float.Parse(this.x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "posy", 0) as string);
             Boo.Lang.Builtins.print("coordinate 2" + y);
-            v2 = new Vector2(x, y);
-            temp = v2;
+            return new Vector2(x, y);
         }
-        return temp;
+        return default(Vector2);
     }
 
     public virtual UnityScript.Lang.Array GetItemColor(Hashtable xmlHashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID)
     {
-        string s1 = null;
-        s1 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "color1", 0) as string;
-        string s2 = null;
-        s2 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "color2", 0) as string;
-        string s3 = null;
-        s3 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "primary", 0) as string;
+        string color1 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "color1", 0) as string;
+        string color2 = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "color2", 0) as string;
+        string primary = x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "primary", 0) as string;
         // Order: color1, color2, primary.
         return new UnityScript.Lang.Array(new object[]
         {
-            s1, s2, s3
+            color1, color2, primary
         });
     }
 
     public virtual Vector2 GetItemUVTile(Hashtable xmlHashtable, string tier1Tag, int tier1ID, string tier2Tag, int tier2ID, string tier3Tag, int tier3ID, string tier4Tag, int tier4ID, string tier5Tag, int tier5ID)
     {
-        Vector2 tile;
-        tile = new Vector2();
-        tile = new Vector2(float.Parse(x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "uvtilex", 0) as string), float.Parse(x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "uvtiley", 0) as string));
-        return tile;
+        return new Vector2(float.Parse(x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "uvtilex", 0) as string), float.Parse(x.GetValueFromTier6(xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, tier4Tag, tier4ID, tier5Tag, tier5ID, "uvtiley", 0) as string));
     }
 
     public virtual Color GetSwatchColor(Hashtable xmlHashtable, string swatchName)
     {
         // Looks the swatch up by name; the channels are read as 0-1 floats.
-        int num = x.GetTier4ID(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", swatchName);
-        return new Color(float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", num, "red", 0) as string), float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", num, "green", 0) as string), float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", num, "blue", 0) as string));
+        int swatchID = x.GetTier4ID(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", swatchName);
+        return new Color(float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", swatchID, "red", 0) as string), float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", swatchID, "green", 0) as string), float.Parse(x.GetValueFromTier5(xmlHashtable, "xml", 0, "ui", 0, "colorpicker", 0, "swatch", swatchID, "blue", 0) as string));
     }
 
     /// <summary>
@@ -282,10 +212,9 @@ public class Utilities
     /// </summary>
     public virtual int ArrayMax(UnityScript.Lang.Array arr)
     {
-        int f;
         if (arr.length == 0)
         {
-            f = -1;
+            return -1;
         }
         else
         {
@@ -299,9 +228,8 @@ public class Utilities
                     maxIndex = i;
                 }
             }
-            f = maxIndex;
+            return maxIndex;
         }
-        return f;
     }
 
     public virtual void Main()

@@ -21,19 +21,6 @@ namespace UnityScript.Lang
             return result;
         }
     }
-
-    public static class Extensions
-    {
-        public static int get_length(System.Array array) => array.Length;
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object collection) => collection is IEnumerable e ? e.GetEnumerator() : new object[] { collection }.GetEnumerator();
-        /// <summary>Writes a changed loop value back to a value-type collection; the scripts change none.</summary>
-        public static void Update(IEnumerator enumerator, object newValue) { }
-        public static Type GetTypeOf(object value) => value?.GetType();
-    }
 }
 
 namespace Boo.Lang
@@ -41,13 +28,5 @@ namespace Boo.Lang
     public static class Builtins
     {
         public static void print(object message) => Console.WriteLine(message);
-    }
-}
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static string op_Addition(string left, string right) => left + right;
     }
 }
