@@ -68,31 +68,31 @@ public class ToSwimScript : MonoBehaviour
                 Color color1 = this.u.GetSwatchColor(XMLLoad.xmlHashtable, x.GetValueFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "skinColor", 0) as string);
                 Color color2 = this.u.GetSwatchColor(XMLLoad.xmlHashtable, x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", 0, "color1", 0) as string);
                 Color color3 = this.u.GetSwatchColor(XMLLoad.xmlHashtable, x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", 1, "color1", 0) as string);
-                string s5 = x.GetValueFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairStyle", 0) as string;
+                string hairStyle = x.GetValueFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "hairStyle", 0) as string;
                 // Hair styles 0000, 0002, 0003 and 0004 pick the one-piece branch; every other
                 // style, an empty value or a missing value picks the other branch.
-                bool b1 = s5 == "style0000" || s5 == "style0002" || s5 == "style0003" || s5 == "style0004";
+                bool onePiece = hairStyle == "style0000" || hairStyle == "style0002" || hairStyle == "style0003" || hairStyle == "style0004";
                 // Sprite cell size in pixels for the next sheet reads; the sizes change between
                 // body parts (256x256 torso, 128x128 pelvis, 128x256 legs).
-                int xx = 256;
-                int yy = 256;
+                int w = 256;
+                int h = 256;
                 //torso
-                Doll.tempCelHashtable["swim_torso0"] = !b1 ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_torso_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color1) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_torso_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color1);
+                Doll.tempCelHashtable["swim_torso0"] = !onePiece ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_torso_swim_color1_sprite.0001") as Texture2D, w, h, 0), color1) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_torso_swim_color1_sprite.0001") as Texture2D, w, h, 0), color1);
                 // Parts that a branch does not draw still get a transparent pixel, so the key
                 // always holds a texture.
-                Doll.tempCelHashtable["swim_torso1"] = !b1 ? Resources.Load("transparentPixel") as Texture : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_chest_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color2);
-                xx = 128;
-                yy = 128;
+                Doll.tempCelHashtable["swim_torso1"] = !onePiece ? Resources.Load("transparentPixel") as Texture : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_chest_swim_color1_sprite.0001") as Texture2D, w, h, 0), color2);
+                w = 128;
+                h = 128;
                 //pelvis
-                Doll.tempCelHashtable["swim_pelvis"] = !b1 ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0001_rightSide_seat_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color3) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_seat_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color2);
-                xx = 128;
-                yy = 256;
+                Doll.tempCelHashtable["swim_pelvis"] = !onePiece ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0001_rightSide_seat_swim_color1_sprite.0001") as Texture2D, w, h, 0), color3) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_seat_swim_color1_sprite.0001") as Texture2D, w, h, 0), color2);
+                w = 128;
+                h = 256;
                 //right upper leg
-                Doll.tempCelHashtable["swim_legUpperRight0"] = !b1 ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperRight_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color1) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperRight_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color1);
-                Doll.tempCelHashtable["swim_legUpperRight1"] = !b1 ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0001_rightSide_pantUpperRight_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color3) : Resources.Load("transparentPixel") as Texture;
+                Doll.tempCelHashtable["swim_legUpperRight0"] = !onePiece ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperRight_swim_color1_sprite.0001") as Texture2D, w, h, 0), color1) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperRight_swim_color1_sprite.0001") as Texture2D, w, h, 0), color1);
+                Doll.tempCelHashtable["swim_legUpperRight1"] = !onePiece ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0001_rightSide_pantUpperRight_swim_color1_sprite.0001") as Texture2D, w, h, 0), color3) : Resources.Load("transparentPixel") as Texture;
                 //left upper leg
-                Doll.tempCelHashtable["swim_legUpperLeft0"] = !b1 ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperLeft_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color1) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperLeft_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color1);
-                Doll.tempCelHashtable["swim_legUpperLeft1"] = !b1 ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0001_rightSide_pantUpperLeft_swim_color1_sprite.0001") as Texture2D, xx, yy, 0), color3) : Resources.Load("transparentPixel") as Texture;
+                Doll.tempCelHashtable["swim_legUpperLeft0"] = !onePiece ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperLeft_swim_color1_sprite.0001") as Texture2D, w, h, 0), color1) : c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_legUpperLeft_swim_color1_sprite.0001") as Texture2D, w, h, 0), color1);
+                Doll.tempCelHashtable["swim_legUpperLeft1"] = !onePiece ? c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0001_rightSide_pantUpperLeft_swim_color1_sprite.0001") as Texture2D, w, h, 0), color3) : Resources.Load("transparentPixel") as Texture;
                 //right upper arm
                 Doll.tempCelHashtable["swim_armUpperRight"]  = c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_armUpperRight_rest_color1_sprite.0001") as Texture2D, 128, 256, 0), color1);
                 //left upper arm

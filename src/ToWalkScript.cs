@@ -63,13 +63,13 @@ public class ToWalkScript : MonoBehaviour
                 Color color2 = this.u.GetSwatchColor(XMLLoad.xmlHashtable, x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", 0, "color1", 0) as string);
                 Color color3 = this.u.GetSwatchColor(XMLLoad.xmlHashtable, x.GetValueFromTier5(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit", 1, "color1", 0) as string);
                 // The foot sprites are 128x64 cells on their sheets.
-                int xx = 128;
-                int yy = 64;
+                int w = 128;
+                int h = 64;
                 // Layer order: the colour1 shoe goes over the colour2 shoe, and that pair goes
                 // over the skin-coloured foot. Swapping the OverOperator arguments changes which
                 // layer shows on top.
-                Doll.tempCelHashtable["walk_footLeft0"] = c.OverOperator(c.OverOperator(c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeLeft_jog_color1_sprite.0001") as Texture2D, xx, yy, 0), color3), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeLeft_jog_color2_sprite.0001") as Texture2D, xx, yy, 0), color2)), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_footLeft_jog_color1_sprite.0001") as Texture2D, xx, yy, 0), color1));
-                Doll.tempCelHashtable["walk_footRight0"] = c.OverOperator(c.OverOperator(c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeRight_jog_color1_sprite.0001") as Texture2D, xx, yy, 0), color3), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeRight_jog_color2_sprite.0001") as Texture2D, xx, yy, 0), color2)), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_footRight_jog_color1_sprite.0001") as Texture2D, xx, yy, 0), color1));
+                Doll.tempCelHashtable["walk_footLeft0"] = c.OverOperator(c.OverOperator(c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeLeft_jog_color1_sprite.0001") as Texture2D, w, h, 0), color3), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeLeft_jog_color2_sprite.0001") as Texture2D, w, h, 0), color2)), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_footLeft_jog_color1_sprite.0001") as Texture2D, w, h, 0), color1));
+                Doll.tempCelHashtable["walk_footRight0"] = c.OverOperator(c.OverOperator(c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeRight_jog_color1_sprite.0001") as Texture2D, w, h, 0), color3), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_shoeRight_jog_color2_sprite.0001") as Texture2D, w, h, 0), color2)), c.SetColorTexture(c.GetSpriteFromSheet(Resources.Load("Character/style0000_rightSide_footRight_jog_color1_sprite.0001") as Texture2D, w, h, 0), color1));
                 Resources.UnloadUnusedAssets();
             }
             else if (this.iteration <= (5 * 24 + 3))
