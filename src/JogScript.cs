@@ -31,7 +31,7 @@ public class JogScript : MonoBehaviour
   {
     u = new Utilities();
     GUI.skin = Resources.Load("ButtonGUISkin") as GUISkin;
-    if (GUI.Button(new Rect(Screen.width - u.OffsetCoordinateByScaledHeight((float)128), (float)0, u.OffsetCoordinateByScaledHeight((float)128), u.OffsetCoordinateByScaledHeight((float)128)), string.Empty))
+    if (GUI.Button(new Rect(Screen.width - u.OffsetCoordinateByScaledHeight(128), 0, u.OffsetCoordinateByScaledHeight(128), u.OffsetCoordinateByScaledHeight(128)), string.Empty))
     {
       // Each tap adds 0.15 to the time scale, while Update takes away deltaTime/10 every frame, so
       // the player has to keep tapping to hold the pace.
@@ -40,10 +40,10 @@ public class JogScript : MonoBehaviour
     }
 
 
-    GUI.BeginGroup(new Rect((float)Screen.width - u.OffsetCoordinateByScaledHeight((float)140) - GUI.skin.verticalScrollbar.fixedWidth, (float)0, u.OffsetCoordinateByScaledHeight((float)140) + GUI.skin.verticalScrollbar.fixedWidth, (float)Screen.height));
+    GUI.BeginGroup(new Rect(Screen.width - u.OffsetCoordinateByScaledHeight(140) - GUI.skin.verticalScrollbar.fixedWidth, 0, u.OffsetCoordinateByScaledHeight(140) + GUI.skin.verticalScrollbar.fixedWidth, Screen.height));
 
 
-    if (GUI.Button(new Rect((float)0 + u.OffsetCoordinateByScaledHeight((float)50) + GUI.skin.verticalScrollbar.fixedWidth / 2, u.OffsetCoordinateByScaledHeight((float)604), u.OffsetCoordinateByScaledHeight((float)64), u.OffsetCoordinateByScaledHeight((float)64)), Resources.Load("art_done_btn_tx") as Texture, new GUIStyle()))
+    if (GUI.Button(new Rect(u.OffsetCoordinateByScaledHeight(50) + GUI.skin.verticalScrollbar.fixedWidth / 2, u.OffsetCoordinateByScaledHeight(604), u.OffsetCoordinateByScaledHeight(64), u.OffsetCoordinateByScaledHeight(64)), Resources.Load("art_done_btn_tx") as Texture, new GUIStyle()))
     {
       Time.timeScale = 1;
       Doll.action = "rest";
@@ -103,14 +103,14 @@ public class JogScript : MonoBehaviour
       // screen.
       var pos = -(((Screen.width * ((Time.time - startedJogActionTime) / 1.6f)) % screenWidth) / aspectRatio) + screenWidth / 2;
 
-      Rect _pixelInset = bgImage.guiTexture.pixelInset;
-      _pixelInset.x = pos;
-      bgImage.guiTexture.pixelInset = _pixelInset;
+      Rect pixelInset = bgImage.guiTexture.pixelInset;
+      pixelInset.x = pos;
+      bgImage.guiTexture.pixelInset = pixelInset;
 
       var pos2 = (Time.time - startedJogActionTime) / 1.6f / aspectRatio;
-      Vector2 _mainTextureOffset = background.renderer.material.mainTextureOffset;
-      _mainTextureOffset.x = pos2;
-      background.renderer.material.mainTextureOffset = _mainTextureOffset;
+      Vector2 textureOffset = background.renderer.material.mainTextureOffset;
+      textureOffset.x = pos2;
+      background.renderer.material.mainTextureOffset = textureOffset;
 
       duration = Time.realtimeSinceStartup - startTime;
 
