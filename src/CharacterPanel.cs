@@ -59,12 +59,12 @@ public class CharacterPanel{
 	public virtual void CreateCharacterPanel() {
 		// The toolbar is 64 pixels per icon wide and 64 pixels high, capped at the height-scaled
 		// size: three icons give 192 by 64 at most.
-		float s1 = (64f * toolbarIcons.Length);
-		float s2 = 64f;
-		s1 = Mathf.Min(s1,u.OffsetCoordinateByScaledHeight(s1));
-		s2 = Mathf.Min (s2,u.OffsetCoordinateByScaledHeight(s2));
+		float toolbarWidth = (64f * toolbarIcons.Length);
+		float toolbarHeight = 64f;
+		toolbarWidth = Mathf.Min(toolbarWidth,u.OffsetCoordinateByScaledHeight(toolbarWidth));
+		toolbarHeight = Mathf.Min (toolbarHeight,u.OffsetCoordinateByScaledHeight(toolbarHeight));
 		Vector2 toolbarPosition = new Vector2(8f,0.0f);
-		toolbarInt = GUI.Toolbar(new Rect(toolbarPosition.x,toolbarPosition.y,s1,s2), toolbarInt,toolbarIcons);
+		toolbarInt = GUI.Toolbar(new Rect(toolbarPosition.x,toolbarPosition.y,toolbarWidth,toolbarHeight), toolbarInt,toolbarIcons);
 		switch(toolbarInt){
 		case 0:
 			// Icons and the drawer are reset only on the frame the selection changes, so a
@@ -93,8 +93,8 @@ public class CharacterPanel{
 		}
 		//begin scrollView here
 		
-		float bufferWidth = s1;
-		Vector2 buffer = new Vector2(toolbarPosition.x,toolbarPosition.y + s2 + 16);
+		float bufferWidth = toolbarWidth;
+		Vector2 buffer = new Vector2(toolbarPosition.x,toolbarPosition.y + toolbarHeight + 16);
 		float divisionHeight;
 		divisionHeight = 0;
 		// The content width leaves room for the vertical scrollbar, so icons are centred inside

@@ -27,8 +27,7 @@ public class DollBody : MonoBehaviour
 		// The copy made here is the one turned, whatever its prefab's name and however many of these
 		// components run.
 		GameObject Instance = Instantiate(doll_body, dollBodyPlacement, Quaternion.identity ) as GameObject;
-		GameObject temp = Instance;
-		temp.transform.Rotate(270,180,0);
+		Instance.transform.Rotate(270,180,0);
 		
 	}
 	public virtual void  Main (){}
