@@ -9,9 +9,7 @@ public class Composite
     /// </summary>
     public virtual Texture2D CompositeTwoTextures(Texture2D image1, Texture2D image2, Color swatch)
     {
-        Texture2D image2WithColor = null;
-
-        image2WithColor = SetColorTexture(image2, swatch);
+        Texture2D image2WithColor = SetColorTexture(image2, swatch);
         Texture2D result = OverOperator(image1, image2WithColor);
         UnityEngine.Object.Destroy(image2WithColor);
         return result;
@@ -19,19 +17,15 @@ public class Composite
 
     public virtual Texture2D CompositeThreeTextures(Texture2D image1, Texture2D image2, Texture2D image3, Color swatch1, Color swatch2, bool primary)
     {
-        bool secondarySwatchIsPrimary = true;
-
         Texture2D image2WithPrimarySwatch = null;
         Texture2D image3WithSecondarySwatch = null;
 
-        bool matchTerm3 = primary;
-
         // When primary is true, image2 gets swatch1 and image3 gets swatch2. Otherwise the
         // swatches are swapped.
-        if (matchTerm3 == secondarySwatchIsPrimary) {
+        if (primary) {
             image2WithPrimarySwatch = SetColorTexture(image2, swatch1);
             image3WithSecondarySwatch = SetColorTexture(image3, swatch2);
-        } else if (!matchTerm3) {
+        } else {
             image2WithPrimarySwatch = SetColorTexture(image2, swatch2);
             image3WithSecondarySwatch = SetColorTexture(image3, swatch1);
         }
@@ -47,14 +41,12 @@ public class Composite
 
     public virtual Texture2D SetColorTexture(Texture2D image, Color swatch)
     {
-        Color[] colorPixels = new Color[image.width * image.height];
-        colorPixels = image.GetPixels();
+        Color[] colorPixels = image.GetPixels();
 
         for (int index = 0; index < colorPixels.Length; index++)
             colorPixels[index] = colorPixels[index] * swatch;
 
-        Texture2D texture = null;
-        texture = new Texture2D(image.width, image.height);
+        Texture2D texture = new Texture2D(image.width, image.height);
         texture.SetPixels(colorPixels);
         texture.Apply();
 
@@ -69,16 +61,13 @@ public class Composite
 
     public virtual Texture2D OverOperator(Texture2D texture1, Texture2D texture2, Vector2 offset)
     {
-        Color[] pixels1 = new Color[texture1.width * texture1.height];
-        pixels1 = texture1.GetPixels();
+        Color[] pixels1 = texture1.GetPixels();
 
-        Color[] pixels2 = new Color[texture1.width * texture1.height];
-        pixels2 = texture2.GetPixels();
+        Color[] pixels2 = texture2.GetPixels();
 
-        Texture2D resultTexture = null;
         // The canvas is the larger extent of both textures after offset. For example, widths 100
         // and 80 with offset.x = 30 give 130.
-        resultTexture = new Texture2D((int)Mathf.Max(new float[]{texture1.width, texture1.width + offset.x, texture2.width, texture2.width - offset.x}), (int)Mathf.Max(new float[]{texture1.height, texture1.height + offset.y, texture2.height, texture2.height - offset.y}));
+        Texture2D resultTexture = new Texture2D((int)Mathf.Max(new float[]{texture1.width, texture1.width + offset.x, texture2.width, texture2.width - offset.x}), (int)Mathf.Max(new float[]{texture1.height, texture1.height + offset.y, texture2.height, texture2.height - offset.y}));
 
         Color[] resultPixels = new Color[resultTexture.width * resultTexture.height];
 
@@ -138,11 +127,9 @@ public class Composite
                 texture2Pixels[counter2] = pixels2[pixelTransferred2];
             }
 
-        Color blended;
-        blended = new Color();
+        Color blended = new Color();
 
         float multipliedColor;
-        multipliedColor = 0f;
         for (int count = 0; count < resultPixels.Length; count++) {
             // This is the Porter-Duff "over" operation with texture1 as the source on top. Where
             // both alphas are 0, blended.a is 0, the divisions give NaN, and the pixel is made clear.
@@ -174,11 +161,10 @@ public class Composite
     {
         // Sprite positions count left to right and top to bottom, while GetPixels rows count from
         // the bottom, hence the (maxRows - 1 - row) flip.
-        int maxColumns = (int)Mathf.Floor(spriteSheet.width / blockWidth);
-        int maxRows = (int)Mathf.Floor(spriteSheet.height / blockHeight);
+        int maxColumns = spriteSheet.width / blockWidth;
+        int maxRows = spriteSheet.height / blockHeight;
 
-        Color[] subSprite = new Color[blockWidth * blockHeight];
-        subSprite = spriteSheet.GetPixels(position % maxColumns * blockWidth, ((maxRows - 1) - ((position - position % maxColumns) / maxColumns)) * blockHeight, blockWidth, blockHeight);
+        Color[] subSprite = spriteSheet.GetPixels(position % maxColumns * blockWidth, ((maxRows - 1) - ((position - position % maxColumns) / maxColumns)) * blockHeight, blockWidth, blockHeight);
 
         Texture2D resultSprite = new Texture2D(blockWidth, blockHeight);
         resultSprite.SetPixels(subSprite);
