@@ -89,7 +89,7 @@ public class Clock : MonoBehaviour
             // Digital time is derived fresh each frame, not accumulated: (realtimeSinceStartup *
             // timeMultiplier + offset) seconds. At 48x, 100 real seconds plus 25200 gives 30000 s,
             // which is minute 20 and hour 8.
-            minutes = Mathf.FloorToInt((Time.realtimeSinceStartup * timeMultiplier + offset) / 60 % 60).ToString().PadLeft(2, "0"[0]);
+            minutes = Mathf.FloorToInt((Time.realtimeSinceStartup * timeMultiplier + offset) / 60 % 60).ToString().PadLeft(2, '0');
             hours = Mathf.FloorToInt((Time.realtimeSinceStartup * timeMultiplier + offset) / 60 / 60 % 24);
             isPM = hours > 11;
 

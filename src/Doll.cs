@@ -282,7 +282,7 @@ public class Doll {
 	public virtual void AnimateHair()
 	{
 		celID = x.GetTier3ID(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "cel", (x.GetValueFromTier4(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "action", 
-		                                                                                x.GetTier3ID(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "action", action), "cycleCels", 0) as string).Split(","[0])[0]);
+		                                                                                x.GetTier3ID(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "action", action), "cycleCels", 0) as string).Split(',')[0]);
 		AnimateHair(celID);
 	}
 	public virtual void AnimateHair(int celID) {
@@ -597,7 +597,7 @@ public class Doll {
 			"cycleCels",
 			0
 		) as string;
-		string[] cel = actionCels.Split(","[0]);
+		string[] cel = actionCels.Split(',');
 		string actionDurations = x.GetValueFromTier4(
 			XMLLoad.xmlHashtable,
 			"xml",
@@ -609,7 +609,7 @@ public class Doll {
 			"duration",
 			0
 		) as string;
-		string[] duration = actionDurations.Split(","[0]);
+		string[] duration = actionDurations.Split(',');
 
 		// calculate total cycle length and the cycleLength of each cel change based upon variable durations
 		int[] cycleLength = new int[duration.Length];
@@ -1642,7 +1642,7 @@ public class Doll {
 			"cycleCels",
 			0
 			) as string;
-		string[] cel = actionCels.Split(","[0]);
+		string[] cel = actionCels.Split(',');
 		string actionDurations = x.GetValueFromTier4(
 			XMLLoad.xmlHashtable,
 			"xml",
@@ -1654,7 +1654,7 @@ public class Doll {
 			"duration",
 			0
 			) as string;
-		string[] duration = actionDurations.Split(","[0]);
+		string[] duration = actionDurations.Split(',');
 		
 		// calculate total cycle length and the cycleLength of each cel change based upon variable durations
 		int[] cycleLength = new int[duration.Length];
