@@ -141,11 +141,7 @@ public class DragObject : MonoBehaviour
 			playSound (soundCreate) ;
 		myRigidbody = rigidbody ;
 		myTransform = transform ;
-		int Value2 =  180;
-		Quaternion Quaternion2 ;
-		Quaternion2 = myTransform.rotation;
-		Quaternion2 *= Quaternion.Euler(0, Value2, 0);
-		myTransform.rotation = Quaternion2;
+		myTransform.rotation *= Quaternion.Euler(0, 180, 0);
 		if (!cam)
 			cam = Camera.main;
 		camTransform = cam.transform ;
@@ -390,17 +386,15 @@ public class DragObject : MonoBehaviour
 				"texturename",
 				tier6ID
 				) as string,typeof(Texture2D)) as Texture2D;
-			int SkipLength ;
-			SkipLength = property_array.length - 1;
+			int index = property_array.length - 1;
 			// Walks backward so that RemoveAt does not shift entries that have not been visited
 			// yet. Empty property strings are dropped.
-			while (SkipLength >= 0)
+			while (index >= 0)
 			{
-				string propertyValue;
-				propertyValue = property_array[SkipLength] as string;
+				string propertyValue = property_array[index] as string;
 				if( propertyValue.Length == 0)
-					property_array.RemoveAt(SkipLength);
-				SkipLength -= 1;
+					property_array.RemoveAt(index);
+				index -= 1;
 			}
 			// Several remaining properties are sent as an array, a single one as a string, and
 			// none sends no message.
@@ -421,11 +415,8 @@ public class DragObject : MonoBehaviour
 		// Undoes the click lift. For example, yPos 2 with addHeightWhenClicked 0.5 puts the item
 		// back at 1.5.
 		if (!myRigidbody.useGravity) {
-			float Value2 ;
-			Value2 = yPos - addHeightWhenClicked;
-			Vector3 myTransformPosition ;
-			myTransformPosition = myTransform.position;
-			float Value = (myTransformPosition.y = Value2);
+			Vector3 myTransformPosition = myTransform.position;
+			myTransformPosition.y = yPos - addHeightWhenClicked;
 			myTransform.position = myTransformPosition;
 		}
 		//get the current screen space position of the object in world space, using the native Unity method, WorldToScreenPoint
@@ -485,8 +476,7 @@ public class DragObject : MonoBehaviour
 	//UpdateSpell method for animating the spell sprites
 	public virtual void  UpdateSpell ()
 	{
-		Vector2 uvOffset ;
-		uvOffset = new Vector2(uIndex,vIndex);
+		Vector2 uvOffset = new Vector2(uIndex,vIndex);
 		renderer.material.SetTextureOffset("_MainTex",uvOffset);
 		renderer.material.SetTextureScale(
 			"_MainTex",
@@ -542,9 +532,8 @@ public class DragObject : MonoBehaviour
 		// Velocities are zeroed each step so physics adds no drift, and y is pinned to yPos.
 		myRigidbody.velocity = Vector3.zero ;
 		myRigidbody.angularVelocity = Vector3.zero ;
-		Vector3 myTransformPosition ;
-		myTransformPosition = myTransform.position;
-		float Value = (myTransformPosition.y = yPos);
+		Vector3 myTransformPosition = myTransform.position;
+		myTransformPosition.y = yPos;
 		myTransform.position = myTransformPosition;
 
 		if(Input.touchCount >0){
