@@ -1,21 +1,22 @@
 using System.Linq;
+using UnityEngine;
 
 /// <summary>
 /// TV screen: every imageRotationSpeed seconds it moves a random quickselect item's picture to a
 /// random spot, and after 30 seconds it returns to "dressing".
 /// </summary>
-public class TVScript : UnityEngine.MonoBehaviour {
+public class TVScript : MonoBehaviour {
 	
 	public XMLLoad x = new XMLLoad();
 	public Utilities u;
 	
-	public UnityEngine.GameObject tvScreen;
+	public GameObject tvScreen;
 	public float timeSinceLastRotation;
 	public float imageRotationSpeed = 2f;
 	public int randomCategoryID;
 	public int randomItemID;
 	
-	public UnityEngine.GameObject bgImage;
+	public GameObject bgImage;
 	
 	public float minX;
 	public float maxX;
@@ -24,7 +25,7 @@ public class TVScript : UnityEngine.MonoBehaviour {
 	
 	public virtual void Start() {
 		
-		UnityEngine.PlayerPrefs.SetString("Level", UnityEngine.Application.loadedLevelName);
+		PlayerPrefs.SetString("Level", Application.loadedLevelName);
 		
 		Doll d = new Doll();
 
@@ -35,22 +36,21 @@ public class TVScript : UnityEngine.MonoBehaviour {
 		u = new Utilities();
 		
 		// The time scale is reset here because the swim scene can leave it changed.
-		UnityEngine.Time.timeScale = 1;
+		Time.timeScale = 1;
 		
-		tvScreen = UnityEngine.GameObject.Find("ui_quickselect_background_gt");
+		tvScreen = GameObject.Find("ui_quickselect_background_gt");
 		
 		// Random.Range with int arguments excludes the maximum, so the IDs fall in 0..count-1. A
 		// count of 0 returns 0.
-		randomCategoryID = (int)UnityEngine.Random.Range(0, x.GetTier4IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category"));
-		randomItemID = (int)UnityEngine.Random.Range(0, x.GetTier5IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item"));
+		randomCategoryID = (int)Random.Range(0, x.GetTier4IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category"));
+		randomItemID = (int)Random.Range(0, x.GetTier5IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item"));
 		
-		tvScreen.guiTexture.texture = UnityEngine.Resources.Load(x.GetValueFromTier6(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item", randomItemID, "texturename", 0) as string, typeof(UnityEngine.Texture2D)) as UnityEngine.Texture2D;
+		tvScreen.guiTexture.texture = Resources.Load(x.GetValueFromTier6(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item", randomItemID, "texturename", 0) as string, typeof(Texture2D)) as Texture2D;
 		
 		// The picture is a square, with its side set by the smaller of the scaled height and
 		// scaled width of 128.
-		float hypotenuseLength = UnityEngine.Mathf.Min(u.OffsetCoordinateByScaledHeight(128), u.OffsetCoordinateByScaledWidth(128));
-		UnityEngine.Rect r;
-		r = tvScreen.guiTexture.pixelInset;
+		float hypotenuseLength = Mathf.Min(u.OffsetCoordinateByScaledHeight(128), u.OffsetCoordinateByScaledWidth(128));
+		Rect r = tvScreen.guiTexture.pixelInset;
 		r.width = hypotenuseLength;
 		tvScreen.guiTexture.pixelInset = r;
 		
@@ -59,7 +59,7 @@ public class TVScript : UnityEngine.MonoBehaviour {
 		r.height = squareSideLength;
 		tvScreen.guiTexture.pixelInset = r;
 		
-		bgImage = UnityEngine.GameObject.Find("Background Image");
+		bgImage = GameObject.Find("Background Image");
 		
 		// The movement bounds are screen-fraction offsets from the centre, scaled with the
 		// background so the picture stays inside the TV art on the background.
@@ -74,54 +74,51 @@ public class TVScript : UnityEngine.MonoBehaviour {
 		
 		u = new Utilities();
 		
-		UnityEngine.GUI.skin = UnityEngine.Resources.Load("ButtonGUISkin") as UnityEngine.GUISkin;
+		GUI.skin = Resources.Load("ButtonGUISkin") as GUISkin;
 		
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - u.OffsetCoordinateByScaledHeight(128), 0, u.OffsetCoordinateByScaledHeight(128), u.OffsetCoordinateByScaledHeight(128)), string.Empty)){
+		if (GUI.Button(new Rect(Screen.width - u.OffsetCoordinateByScaledHeight(128), 0, u.OffsetCoordinateByScaledHeight(128), u.OffsetCoordinateByScaledHeight(128)), string.Empty)){
 			
 			// Pushing the timer past the interval makes the next Update rotate right away.
 			timeSinceLastRotation = imageRotationSpeed + 1;
 			
 		}
 		
-		UnityEngine.GUI.BeginGroup(new UnityEngine.Rect(UnityEngine.Screen.width - u.OffsetCoordinateByScaledHeight(140) - UnityEngine.GUI.skin.verticalScrollbar.fixedWidth, 0, u.OffsetCoordinateByScaledHeight(140) + UnityEngine.GUI.skin.verticalScrollbar.fixedWidth, UnityEngine.Screen.height));
+		GUI.BeginGroup(new Rect(Screen.width - u.OffsetCoordinateByScaledHeight(140) - GUI.skin.verticalScrollbar.fixedWidth, 0, u.OffsetCoordinateByScaledHeight(140) + GUI.skin.verticalScrollbar.fixedWidth, Screen.height));
 		
-		if (UnityEngine.GUI.Button(new UnityEngine.Rect(u.OffsetCoordinateByScaledHeight(50) + UnityEngine.GUI.skin.verticalScrollbar.fixedWidth / 2, u.OffsetCoordinateByScaledHeight(604), u.OffsetCoordinateByScaledHeight(64), u.OffsetCoordinateByScaledHeight(64)), UnityEngine.Resources.Load("art_done_btn_tx") as UnityEngine.Texture, new UnityEngine.GUIStyle())) {
+		if (GUI.Button(new Rect(u.OffsetCoordinateByScaledHeight(50) + GUI.skin.verticalScrollbar.fixedWidth / 2, u.OffsetCoordinateByScaledHeight(604), u.OffsetCoordinateByScaledHeight(64), u.OffsetCoordinateByScaledHeight(64)), Resources.Load("art_done_btn_tx") as Texture, new GUIStyle())) {
 			
-			UnityEngine.Application.LoadLevel("dressing");
+			Application.LoadLevel("dressing");
 			
 		}
 		
-		UnityEngine.GUI.EndGroup();
+		GUI.EndGroup();
 		
 	}
 	
 	public virtual void Update() {
 		
-		timeSinceLastRotation += UnityEngine.Time.deltaTime;
+		timeSinceLastRotation += Time.deltaTime;
 		
 		if (timeSinceLastRotation > imageRotationSpeed){
 			
-			float newX;
-			UnityEngine.Vector3 v;
-			v = tvScreen.transform.position;
-			v.x = newX = UnityEngine.Random.Range(minX, maxX);
+			Vector3 v = tvScreen.transform.position;
+			v.x = Random.Range(minX, maxX);
 			tvScreen.transform.position = v;
 			
-			float newY;
 			v = tvScreen.transform.position;
-			v.y = newY = UnityEngine.Random.Range(minY, maxY);
+			v.y = Random.Range(minY, maxY);
 			tvScreen.transform.position = v;
 			
 			timeSinceLastRotation = 0;
 			
-			randomCategoryID = (int)UnityEngine.Random.Range(0, x.GetTier4IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category"));
-			randomItemID = (int)UnityEngine.Random.Range(0, x.GetTier5IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item"));
+			randomCategoryID = (int)Random.Range(0, x.GetTier4IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category"));
+			randomItemID = (int)Random.Range(0, x.GetTier5IDCount(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item"));
 			
 			// If a lookup or texture load fails, the exception is swallowed and the previous
 			// picture stays on screen.
 			try{
 				
-				tvScreen.guiTexture.texture = UnityEngine.Resources.Load(x.GetValueFromTier6(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item", randomItemID, "texturename", 0) as string, typeof(UnityEngine.Texture2D)) as UnityEngine.Texture2D;
+				tvScreen.guiTexture.texture = Resources.Load(x.GetValueFromTier6(XMLLoad.xmlHashtable, "xml", 0, "ui", 0, "quickselect", 0, "category", randomCategoryID, "item", randomItemID, "texturename", 0) as string, typeof(Texture2D)) as Texture2D;
 				
 			}
 			
@@ -129,9 +126,9 @@ public class TVScript : UnityEngine.MonoBehaviour {
 			
 		}
 		
-		if (UnityEngine.Time.timeSinceLevelLoad > 30){
+		if (Time.timeSinceLevelLoad > 30){
 			
-			UnityEngine.Application.LoadLevel("dressing");
+			Application.LoadLevel("dressing");
 			
 		}
 		

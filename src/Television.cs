@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Caption bubble. All of its state is static, so every instance shares one message, one bubble and
@@ -17,29 +18,29 @@ public class Television {
 	public static bool postActive;
 	public static float messageDuration;
 	
-	public static UnityEngine.Vector2 location;
+	public static Vector2 location;
 
-	public static UnityEngine.GameObject caption;
+	public static GameObject caption;
 
-	public static UnityEngine.Color messageColor;
+	public static Color messageColor;
 	public static bool tvScreenOpen;
 	public static bool tvScreenOpening;
 	
 	public static int targetHeight;
-	public static UnityEngine.Texture2D iconTexture;
+	public static Texture2D iconTexture;
 	
-	public UnityEngine.GUIStyle captionStyle;
-	public UnityEngine.Vector2 captionSize;
+	public GUIStyle captionStyle;
+	public Vector2 captionSize;
 	
-	public static UnityEngine.GameObject tvScreen;
-	public static UnityEngine.GameObject icon;
+	public static GameObject tvScreen;
+	public static GameObject icon;
 	
 	public Television() {
 		
 		u = new Utilities();
 		
 		messageDuration = 10f;
-		messageColor = UnityEngine.Color.green;
+		messageColor = Color.green;
 		
 	}
 	
@@ -48,11 +49,11 @@ public class Television {
 		u = new Utilities();
 		
 		messageDuration = incomingMessageDuration;
-		messageColor = UnityEngine.Color.black;
+		messageColor = Color.black;
 		
 	}
 	
-	public Television(float incomingMessageDuration, UnityEngine.Color incomingMessageColor) {
+	public Television(float incomingMessageDuration, Color incomingMessageColor) {
 		
 		u = new Utilities();
 		
@@ -64,7 +65,7 @@ public class Television {
 	public virtual void UpdateMessage() {
 
 		// The icon is kept vertically centred in the bubble, inset 4 px from its left edge.
-		if (icon && tvScreen) icon.guiTexture.pixelInset = new UnityEngine.Rect(4, -(u.OffsetCoordinateByScaledHeight(48) + (tvScreen.guiTexture.pixelInset.height - u.OffsetCoordinateByScaledHeight(48))/2), u.OffsetCoordinateByScaledHeight(48), u.OffsetCoordinateByScaledHeight(48));
+		if (icon && tvScreen) icon.guiTexture.pixelInset = new Rect(4, -(u.OffsetCoordinateByScaledHeight(48) + (tvScreen.guiTexture.pixelInset.height - u.OffsetCoordinateByScaledHeight(48))/2), u.OffsetCoordinateByScaledHeight(48), u.OffsetCoordinateByScaledHeight(48));
 
 		// First pass: a temporary caption is created only to measure the text, and the TV screen
 		// is resized to fit it. Something outside this code has to set tvScreenOpen before the
@@ -72,21 +73,20 @@ public class Television {
 		if (messageChanged && !tvScreenOpen && !tvScreenOpening){
 			
 			tvScreenOpening = true;
-			tvScreen = UnityEngine.GameObject.Find("TV Screen");
+			tvScreen = GameObject.Find("TV Screen");
 			
-			caption = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("bubbles_action_pf"), new UnityEngine.Vector3(0, 1), UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+			caption = Object.Instantiate(Resources.Load("bubbles_action_pf"), new Vector3(0, 1), Quaternion.identity) as GameObject;
 			
 			caption.AddComponent("GUIText");
 			caption.guiText.text = FormatString(message);
-			caption.guiText.font = UnityEngine.Resources.Load("Fonts/LAOUI") as UnityEngine.Font;
-			captionStyle = new UnityEngine.GUIStyle();
-			captionSize = captionStyle.CalcSize(new UnityEngine.GUIContent(caption.guiText.text));
+			caption.guiText.font = Resources.Load("Fonts/LAOUI") as Font;
+			captionStyle = new GUIStyle();
+			captionSize = captionStyle.CalcSize(new GUIContent(caption.guiText.text));
 			
 			// The width is the text width rounded to an even number, plus 28 px padding and room
 			// for the 48-unit icon. For example, 101 px of text becomes 102 + 28 + icon.
-			float newWidth = UnityEngine.Mathf.Round(captionSize.x / 2) * 2 + 28 + u.OffsetCoordinateByScaledHeight(48);
-			UnityEngine.Rect r;
-			r = tvScreen.guiTexture.pixelInset;
+			float newWidth = Mathf.Round(captionSize.x / 2) * 2 + 28 + u.OffsetCoordinateByScaledHeight(48);
+			Rect r = tvScreen.guiTexture.pixelInset;
 			r.width = newWidth;
 			tvScreen.guiTexture.pixelInset = r;
 				
@@ -98,24 +98,23 @@ public class Television {
 			tvScreen.guiTexture.pixelInset = r;
 			
 			// The height fits the text plus 24 px, but is never less than the icon plus 12 px.
-			float newHeight = UnityEngine.Mathf.Max(u.OffsetCoordinateByScaledHeight(48) + 12, captionSize.y + 24);
+			float newHeight = Mathf.Max(u.OffsetCoordinateByScaledHeight(48) + 12, captionSize.y + 24);
 			r = tvScreen.guiTexture.pixelInset;
 			r.height = newHeight;
 			tvScreen.guiTexture.pixelInset = r;
 			
-			float newScaledX = -tvScreen.guiTexture.pixelInset.x / UnityEngine.Screen.width;
-			UnityEngine.Vector3 v;
-			v = tvScreen.transform.position;
+			float newScaledX = -tvScreen.guiTexture.pixelInset.x / Screen.width;
+			Vector3 v = tvScreen.transform.position;
 			v.x = newScaledX;
 			tvScreen.transform.position = v;
 			
-			UnityEngine.Object.Destroy(caption);
+			Object.Destroy(caption);
 			
 		}
 		
 		if (messageChanged && tvScreenOpen){
 			
-			UnityEngine.Object.Destroy(caption);
+			Object.Destroy(caption);
 			
 			timeSinceLastMessagePosted = 0;
 			
@@ -129,30 +128,28 @@ public class Television {
 			// by the inserted line breaks.
 			message = FormatString(message);
 			
-			tvScreen = UnityEngine.GameObject.Find("TV Screen");
+			tvScreen = GameObject.Find("TV Screen");
 			
-			caption = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("bubbles_action_pf"), new UnityEngine.Vector3(0, 1), UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+			caption = Object.Instantiate(Resources.Load("bubbles_action_pf"), new Vector3(0, 1), Quaternion.identity) as GameObject;
 			caption.name = "caption";
 			
 			caption.AddComponent("GUIText");
 			caption.guiText.material.color = messageColor;
 			caption.guiText.text = message;
-			caption.guiText.alignment = UnityEngine.TextAlignment.Center;
-			caption.guiText.font = UnityEngine.Resources.Load("Fonts/LAOUI") as UnityEngine.Font;
-			caption.guiText.anchor = UnityEngine.TextAnchor.UpperCenter;
+			caption.guiText.alignment = TextAlignment.Center;
+			caption.guiText.font = Resources.Load("Fonts/LAOUI") as Font;
+			caption.guiText.anchor = TextAnchor.UpperCenter;
 			
 			int newY = -10;
-			UnityEngine.Vector2 offset;
-			offset = caption.guiText.pixelOffset;
+			Vector2 offset = caption.guiText.pixelOffset;
 			offset.y = newY;
 			caption.guiText.pixelOffset = offset;
 			
-			captionStyle = new UnityEngine.GUIStyle();
-			captionSize = captionStyle.CalcSize(new UnityEngine.GUIContent(caption.guiText.text));
+			captionStyle = new GUIStyle();
+			captionSize = captionStyle.CalcSize(new GUIContent(caption.guiText.text));
 			
-			float newWidth = UnityEngine.Mathf.Round(captionSize.x / 2) * 2 + 28 + u.OffsetCoordinateByScaledHeight(48);
-			UnityEngine.Rect r;
-			r = tvScreen.guiTexture.pixelInset;
+			float newWidth = Mathf.Round(captionSize.x / 2) * 2 + 28 + u.OffsetCoordinateByScaledHeight(48);
+			Rect r = tvScreen.guiTexture.pixelInset;
 			r.width = newWidth;
 			tvScreen.guiTexture.pixelInset = r;
 				
@@ -163,11 +160,10 @@ public class Television {
 			
 			// Only targetHeight is set here, and the height itself isn't changed. Zero scale keeps
 			// the icon hidden at first.
-			targetHeight = (int)UnityEngine.Mathf.Max(u.OffsetCoordinateByScaledHeight(48) + 12, captionSize.y + 24);
+			targetHeight = (int)Mathf.Max(u.OffsetCoordinateByScaledHeight(48) + 12, captionSize.y + 24);
 			
-			float newScaledX = -tvScreen.guiTexture.pixelInset.x / UnityEngine.Screen.width;
-			UnityEngine.Vector3 v;
-			v = tvScreen.transform.position;
+			float newScaledX = -tvScreen.guiTexture.pixelInset.x / Screen.width;
+			Vector3 v = tvScreen.transform.position;
 			v.x = newScaledX;
 			tvScreen.transform.position = v;
 			
@@ -181,19 +177,19 @@ public class Television {
 			offset.x = newPixelX;
 			caption.guiText.pixelOffset = offset;
 			
-			if (!icon) icon = new UnityEngine.GameObject("icon", typeof(UnityEngine.GUITexture));
-				else icon = UnityEngine.GameObject.Find("icon");
+			if (!icon) icon = new GameObject("icon", typeof(GUITexture));
+				else icon = GameObject.Find("icon");
 			
-			icon.guiTexture.texture = iconTexture as UnityEngine.Texture;
+			icon.guiTexture.texture = iconTexture as Texture;
 			
 			int newScaledY = 1;
 			v = icon.transform.position;
 			v.y = newScaledY;
 			icon.transform.position = v;
 			
-			icon.transform.localScale = UnityEngine.Vector3.zero;
+			icon.transform.localScale = Vector3.zero;
 			
-			UnityEngine.Object.Destroy(caption.renderer);
+			Object.Destroy(caption.renderer);
 			
 		}
 
@@ -201,7 +197,7 @@ public class Television {
 
 		else if (postActive){
 			
-			timeSinceLastMessagePosted += UnityEngine.Time.deltaTime;
+			timeSinceLastMessagePosted += Time.deltaTime;
 			
 			// Repeat messages are ignored while a post is showing. After messageDuration seconds
 			// the bubble and icon are destroyed.
@@ -211,13 +207,13 @@ public class Television {
 				
 				postActive = false;
 				
-				UnityEngine.Object.Destroy(caption);
+				Object.Destroy(caption);
 				
 				tvScreenOpening = false;
 				
 				targetHeight = 0;
 				
-				UnityEngine.Object.Destroy(icon);
+				Object.Destroy(icon);
 				
 			}
 			
@@ -281,7 +277,7 @@ public class Television {
 	/// </summary>
 	public virtual void NewMessage(string[] incomingMessages, int throwAway) {
 		
-		string newMessage = incomingMessages[UnityEngine.Random.Range(0, incomingMessages.Length)];
+		string newMessage = incomingMessages[Random.Range(0, incomingMessages.Length)];
 		
 		messageChanged = newMessage != oldMessage;
 		
