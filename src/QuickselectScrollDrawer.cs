@@ -113,8 +113,6 @@ public class QuickselectScrollDrawer
 	// start quickselect drawer
 	public virtual void CreateQuickselectDrawer(int categoryID)
 	{														
-		bool aObjectHasBeenSpawned = true;
-	
 		// Recomputed every call; relies on maxScreenCoordinates having been set by
 		// InstantiateUIBGObjects beforehand.
 		spawnWorldPoint = u.GetSpawnPoint(maxScreenCoordinates,1.275f,1.0f,.9f);
@@ -134,18 +132,18 @@ public class QuickselectScrollDrawer
 		quickselectBGGOPI = new Vector4(Screen.width - u.OffsetCoordinateByScaledHeight(91) - GUI.skin.verticalScrollbar.fixedWidth, u.OffsetCoordinateByScaledHeight(64), u.OffsetCoordinateByScaledHeight(93), u.OffsetCoordinateByScaledHeight(493));
 
 		
-		string isFruit = x.GetNameFromTier4(XMLLoad.xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, "category", categoryID);
+		string categoryName = x.GetNameFromTier4(XMLLoad.xmlHashtable, tier1Tag, tier1ID, tier2Tag, tier2ID, tier3Tag, tier3ID, "category", categoryID);
 		Color bg = new Color();
 		
 		// Drawer background colour is keyed on the category name from the XML; any unlisted name
 		// gives a transparent background.
-		if(isFruit == "fruits") bg = new Color(1f,0.459f,0.584f);
-		else if(isFruit == "veggies") bg = new Color(0.521f,0.894f,0.247f);
-		else if(isFruit == "grains") bg = new Color(0.894f,0.718f,0.467f);
-		else if(isFruit == "proteins") bg = new Color(0.663f,0.427f,0.71f);
-		else if(isFruit == "dairy") bg = new Color(0.537f,0.647f,0.859f);
-		else if(isFruit == "beverages") bg = new Color(0.792f,0.855f,0.949f);
-		else if(isFruit == "sometimesFoods") bg = new Color(0.839f,0.8f, 0.576f);
+		if(categoryName == "fruits") bg = new Color(1f,0.459f,0.584f);
+		else if(categoryName == "veggies") bg = new Color(0.521f,0.894f,0.247f);
+		else if(categoryName == "grains") bg = new Color(0.894f,0.718f,0.467f);
+		else if(categoryName == "proteins") bg = new Color(0.663f,0.427f,0.71f);
+		else if(categoryName == "dairy") bg = new Color(0.537f,0.647f,0.859f);
+		else if(categoryName == "beverages") bg = new Color(0.792f,0.855f,0.949f);
+		else if(categoryName == "sometimesFoods") bg = new Color(0.839f,0.8f, 0.576f);
 		else bg = Color.clear;
 	
 	
@@ -170,7 +168,7 @@ public class QuickselectScrollDrawer
 				
 				// Only one food exists at a time: the previous spawn is destroyed before a new one
 				// is created.
-				if(anObjectsAlreadyBeenSpawned == aObjectHasBeenSpawned)
+				if(anObjectsAlreadyBeenSpawned)
 				{
 					u.DestroyLastSpawnedObject(lastSpawnedObject, spawnWorldPoint);
 				}
@@ -189,16 +187,13 @@ public class QuickselectScrollDrawer
 	
 	public virtual void CreateQuickselectBG(Color bgColor)
 	{
-		Vector4 guitexturepixelinset = new Vector4();
-		guitexturepixelinset = u.GetGuiTextureCoordinatesOfScreen();
-		
 		// Assumes an object tagged ui_quickselect_background_gt exists in the scene; without it
 		// this throws on every draw.
-		GameObject bgboi = GameObject.FindGameObjectWithTag("ui_quickselect_background_gt");
+		GameObject background = GameObject.FindGameObjectWithTag("ui_quickselect_background_gt");
 		Rect guiPixelInset = new Rect(quickselectBGGOPI.x, quickselectBGGOPI.y, quickselectBGGOPI.z, quickselectBGGOPI.w);
 		
-		bgboi.guiTexture.pixelInset = guiPixelInset;
-		bgboi.guiTexture.color = bgColor;
+		background.guiTexture.pixelInset = guiPixelInset;
+		background.guiTexture.color = bgColor;
 	}
 	
 	// Use this for initialization
