@@ -152,40 +152,40 @@ public class Doll {
 		) {
 		// Head and hair sprites are 256 square and face features 128 square; these sizes must
 		// match the sprite sheet layout.
-		string c1 = "Character/" + headShapeStyle + "_" + perspective + "_head_" + headAction + "_";
+		string headPath = "Character/" + headShapeStyle + "_" + perspective + "_head_" + headAction + "_";
 		Texture2D CompHead = c.CompositeTwoTextures(
-			c.GetSpriteFromSheet(Resources.Load(c1 + "lines_sprite." + headSpriteSheet) as Texture2D, 256, 256, headCel),
-			c.GetSpriteFromSheet(Resources.Load(c1 + "color1_sprite." + headSpriteSheet) as Texture2D, 256, 256, headCel),
+			c.GetSpriteFromSheet(Resources.Load(headPath + "lines_sprite." + headSpriteSheet) as Texture2D, 256, 256, headCel),
+			c.GetSpriteFromSheet(Resources.Load(headPath + "color1_sprite." + headSpriteSheet) as Texture2D, 256, 256, headCel),
 			headColor
 		);
-		string c2 = "Character/" + mouthStyle + "_" + perspective + "_mouth_" + mouthAction + "_";
-		Texture2D CompMouth = c.GetSpriteFromSheet(Resources.Load(c2 + "lines_sprite." + mouthSpriteSheet) as Texture2D, 128, 128, mouthCel);
-		string c3 = "Character/" + leftEyeStyle + "_" + perspective + "_eyeLeft_";
+		string mouthPath = "Character/" + mouthStyle + "_" + perspective + "_mouth_" + mouthAction + "_";
+		Texture2D CompMouth = c.GetSpriteFromSheet(Resources.Load(mouthPath + "lines_sprite." + mouthSpriteSheet) as Texture2D, 128, 128, mouthCel);
+		string leftEyePath = "Character/" + leftEyeStyle + "_" + perspective + "_eyeLeft_";
 		Texture2D CompLeftEye = c.CompositeThreeTextures(
-			c.GetSpriteFromSheet(Resources.Load(c3 + "lines_sprite." + leftEyeSpriteSheet) as Texture2D, 128, 128, leftEyeCel),
-			c.GetSpriteFromSheet(Resources.Load(c3 + "color1_sprite." + leftEyeSpriteSheet) as Texture2D, 128, 128, leftEyeCel),
-			c.GetSpriteFromSheet(Resources.Load(c3 + "color2_sprite." + leftEyeSpriteSheet) as Texture2D, 128, 128, leftEyeCel),
+			c.GetSpriteFromSheet(Resources.Load(leftEyePath + "lines_sprite." + leftEyeSpriteSheet) as Texture2D, 128, 128, leftEyeCel),
+			c.GetSpriteFromSheet(Resources.Load(leftEyePath + "color1_sprite." + leftEyeSpriteSheet) as Texture2D, 128, 128, leftEyeCel),
+			c.GetSpriteFromSheet(Resources.Load(leftEyePath + "color2_sprite." + leftEyeSpriteSheet) as Texture2D, 128, 128, leftEyeCel),
 			leftEyeColor1,
 			leftEyeColor2,
 			leftEyePrimaryColor
 		);
-		string c4 = "Character/" + rightEyeStyle + "_" + perspective + "_eyeRight_";
+		string rightEyePath = "Character/" + rightEyeStyle + "_" + perspective + "_eyeRight_";
 		Texture2D CompRightEye = c.CompositeThreeTextures(
-			c.GetSpriteFromSheet(Resources.Load(c4 + "lines_sprite." + rightEyeSpriteSheet) as Texture2D, 128, 128, rightEyeCel),
-			c.GetSpriteFromSheet(Resources.Load(c4 + "color1_sprite." + rightEyeSpriteSheet) as Texture2D, 128, 128, rightEyeCel),
-			c.GetSpriteFromSheet(Resources.Load(c4 + "color2_sprite." + rightEyeSpriteSheet) as Texture2D, 128, 128, rightEyeCel),
+			c.GetSpriteFromSheet(Resources.Load(rightEyePath + "lines_sprite." + rightEyeSpriteSheet) as Texture2D, 128, 128, rightEyeCel),
+			c.GetSpriteFromSheet(Resources.Load(rightEyePath + "color1_sprite." + rightEyeSpriteSheet) as Texture2D, 128, 128, rightEyeCel),
+			c.GetSpriteFromSheet(Resources.Load(rightEyePath + "color2_sprite." + rightEyeSpriteSheet) as Texture2D, 128, 128, rightEyeCel),
 			rightEyeColor1,
 			rightEyeColor2,
 			rightEyePrimaryColor
 		);
-		string c5 = "Character/" + leftEyebrowStyle + "_" + perspective + "_eyebrowLeft_";
-		Texture2D CompLeftEyeBrow = c.GetSpriteFromSheet(Resources.Load(c5 + "lines_sprite." + leftEyebrowSpriteSheet) as Texture2D, 128, 128, leftEyebrowCel);
-		string c6 = "Character/" + rightEyebrowStyle + "_" + perspective + "_eyebrowRight_";
-		Texture2D CompRightEyeBrow = c.GetSpriteFromSheet(Resources.Load(c6 + "lines_sprite." + rightEyebrowSpriteSheet) as Texture2D, 128, 128, rightEyebrowCel);
-		string c7 = "Character/" + hairStyle + "_" + perspective + "_hair_" + hairAction + "_";
+		string leftEyebrowPath = "Character/" + leftEyebrowStyle + "_" + perspective + "_eyebrowLeft_";
+		Texture2D CompLeftEyeBrow = c.GetSpriteFromSheet(Resources.Load(leftEyebrowPath + "lines_sprite." + leftEyebrowSpriteSheet) as Texture2D, 128, 128, leftEyebrowCel);
+		string rightEyebrowPath = "Character/" + rightEyebrowStyle + "_" + perspective + "_eyebrowRight_";
+		Texture2D CompRightEyeBrow = c.GetSpriteFromSheet(Resources.Load(rightEyebrowPath + "lines_sprite." + rightEyebrowSpriteSheet) as Texture2D, 128, 128, rightEyebrowCel);
+		string hairPath = "Character/" + hairStyle + "_" + perspective + "_hair_" + hairAction + "_";
 		Texture2D CompHair = c.CompositeTwoTextures(
-			c.GetSpriteFromSheet(Resources.Load(c7 + "lines_sprite." + hairSpriteSheet) as Texture2D, 256, 256, hairCel),
-			c.GetSpriteFromSheet(Resources.Load(c7 + "color1_sprite." + hairSpriteSheet) as Texture2D, 256, 256, hairCel),
+			c.GetSpriteFromSheet(Resources.Load(hairPath + "lines_sprite." + hairSpriteSheet) as Texture2D, 256, 256, hairCel),
+			c.GetSpriteFromSheet(Resources.Load(hairPath + "color1_sprite." + hairSpriteSheet) as Texture2D, 256, 256, hairCel),
 			hairColor
 		);
 		// if the player is riding a bike, he wears a hat!
@@ -360,10 +360,10 @@ public class Doll {
 		}
 		else
 		{
-			string c5 = "Character/" + hairStyle + "_" + perspective + "_hair_" + hairAction + "_";
+			string hairPath = "Character/" + hairStyle + "_" + perspective + "_hair_" + hairAction + "_";
 			celHashtable[perspective+"hair"+hairStyle+hairAction+hairCel+hairSpriteSheet+hairColor2] = c.CompositeTwoTextures(
-				c.GetSpriteFromSheet(Resources.Load(c5 + "lines_sprite.0001") as Texture2D, 256, 256, hairCel),
-				c.GetSpriteFromSheet(Resources.Load(c5 + "color1_sprite.0001") as Texture2D, 256, 256, hairCel),
+				c.GetSpriteFromSheet(Resources.Load(hairPath + "lines_sprite.0001") as Texture2D, 256, 256, hairCel),
+				c.GetSpriteFromSheet(Resources.Load(hairPath + "color1_sprite.0001") as Texture2D, 256, 256, hairCel),
 				hairColor2
 			);
 			if(PlayerPrefs.GetString("Level").Contains("bike"))
@@ -1024,7 +1024,7 @@ public class Doll {
 				}
 				else
 				{
-					string c1 = "Character/" + headShapeStyle + "_" + perspective + "_head_" + headAction + "_";
+					string headPath = "Character/" + headShapeStyle + "_" + perspective + "_head_" + headAction + "_";
 					celHashtable[
                     perspective + "head" +
                         headShapeStyle+
@@ -1033,8 +1033,8 @@ public class Doll {
                         headSpriteSheet+
                         skinColor2
 					] = c.CompositeTwoTextures(
-						c.GetSpriteFromSheet(Resources.Load(c1 + "lines_sprite.0001") as Texture2D, 256, 256, headCel),
-						c.GetSpriteFromSheet(Resources.Load(c1 + "color1_sprite.0001") as Texture2D, 256, 256, headCel),
+						c.GetSpriteFromSheet(Resources.Load(headPath + "lines_sprite.0001") as Texture2D, 256, 256, headCel),
+						c.GetSpriteFromSheet(Resources.Load(headPath + "color1_sprite.0001") as Texture2D, 256, 256, headCel),
 						skinColor2
 					);
 					try
@@ -1076,7 +1076,7 @@ public class Doll {
 				}
 				else
 				{
-					string c2 = "Character/" + mouthStyle + "_" + perspective + "_mouth_" + mouthAction + "_";
+					string mouthPath = "Character/" + mouthStyle + "_" + perspective + "_mouth_" + mouthAction + "_";
 					// The 128 mouth sprite is placed onto a 256 canvas so every face layer shares
 					// the head's size and UVs.
 					celHashtable[
@@ -1086,7 +1086,7 @@ public class Doll {
                             mouthCel+
                             mouthSpriteSheet
 					] = c.ResizeTexture(
-						c.GetSpriteFromSheet(Resources.Load(c2 + "lines_sprite.0001") as Texture2D, 128, 128, mouthCel),
+						c.GetSpriteFromSheet(Resources.Load(mouthPath + "lines_sprite.0001") as Texture2D, 128, 128, mouthCel),
 						256,
 						256,
 						mouthOffset
@@ -1135,7 +1135,7 @@ public class Doll {
 				}
 				else
 				{
-					string c3 = "Character/" + leftEyeStyle + "_" + perspective + "_eyeLeft_";
+					string leftEyePath = "Character/" + leftEyeStyle + "_" + perspective + "_eyeLeft_";
 					celHashtable[
 						perspective + "leftEye" +
                             leftEyeStyle+
@@ -1147,9 +1147,9 @@ public class Doll {
                             leftEyePrimaryColor
 					] = c.ResizeTexture(
 						c.CompositeThreeTextures(
-						c.GetSpriteFromSheet(Resources.Load(c3 + "lines_sprite.0001") as Texture2D, 128, 128, leftEyeCel),
-						c.GetSpriteFromSheet(Resources.Load(c3 + "color1_sprite.0001") as Texture2D, 128, 128, leftEyeCel),
-						c.GetSpriteFromSheet(Resources.Load(c3 + "color2_sprite.0001") as Texture2D, 128, 128, leftEyeCel),
+						c.GetSpriteFromSheet(Resources.Load(leftEyePath + "lines_sprite.0001") as Texture2D, 128, 128, leftEyeCel),
+						c.GetSpriteFromSheet(Resources.Load(leftEyePath + "color1_sprite.0001") as Texture2D, 128, 128, leftEyeCel),
+						c.GetSpriteFromSheet(Resources.Load(leftEyePath + "color2_sprite.0001") as Texture2D, 128, 128, leftEyeCel),
 						leftEyeColor,
 						leftEyeColorK,
 						leftEyePrimaryColor
@@ -1201,7 +1201,7 @@ public class Doll {
 				}
 				else
 				{
-					string c4 = "Character/" + rightEyeStyle + "_" + perspective + "_eyeRight_";
+					string rightEyePath = "Character/" + rightEyeStyle + "_" + perspective + "_eyeRight_";
 					celHashtable[
 					perspective + "rightEye" +
                             rightEyeStyle+
@@ -1213,9 +1213,9 @@ public class Doll {
                             rightEyePrimaryColor
 					] = c.ResizeTexture(
 						c.CompositeThreeTextures(
-						c.GetSpriteFromSheet(Resources.Load(c4 + "lines_sprite.0001") as Texture2D, 128, 128, rightEyeCel),
-						c.GetSpriteFromSheet(Resources.Load(c4 + "color1_sprite.0001") as Texture2D, 128, 128, rightEyeCel),
-						c.GetSpriteFromSheet(Resources.Load(c4 + "color2_sprite.0001") as Texture2D, 128, 128, rightEyeCel),
+						c.GetSpriteFromSheet(Resources.Load(rightEyePath + "lines_sprite.0001") as Texture2D, 128, 128, rightEyeCel),
+						c.GetSpriteFromSheet(Resources.Load(rightEyePath + "color1_sprite.0001") as Texture2D, 128, 128, rightEyeCel),
+						c.GetSpriteFromSheet(Resources.Load(rightEyePath + "color2_sprite.0001") as Texture2D, 128, 128, rightEyeCel),
 						rightEyeColor,
 						rightEyeColorK,
 						rightEyePrimaryColor
@@ -1262,7 +1262,7 @@ public class Doll {
 				}
 				else
 				{
-					string c5 = "Character/" + leftEyebrowStyle + "_" + perspective + "_eyebrowLeft_";
+					string leftEyebrowPath = "Character/" + leftEyebrowStyle + "_" + perspective + "_eyebrowLeft_";
 					celHashtable[
                     perspective + "leftEyebrow" +
                         leftEyebrowStyle+
@@ -1270,7 +1270,7 @@ public class Doll {
                         leftEyebrowCel+
                         leftEyebrowSpriteSheet
 					] = c.ResizeTexture(
-						c.GetSpriteFromSheet(Resources.Load(c5 + "lines_sprite.0001") as Texture2D, 128, 128, leftEyebrowCel),
+						c.GetSpriteFromSheet(Resources.Load(leftEyebrowPath + "lines_sprite.0001") as Texture2D, 128, 128, leftEyebrowCel),
 						256,
 						256,
 						headOffset);
@@ -1312,7 +1312,7 @@ public class Doll {
 				}
 				else
 				{
-					string c6 = "Character/" + rightEyebrowStyle + "_" + perspective + "_eyebrowRight_";
+					string rightEyebrowPath = "Character/" + rightEyebrowStyle + "_" + perspective + "_eyebrowRight_";
 					celHashtable[
 					perspective + "rightEyebrow" +
                         rightEyebrowStyle+
@@ -1320,7 +1320,7 @@ public class Doll {
                         rightEyebrowCel+
                         rightEyebrowSpriteSheet
 					] = c.ResizeTexture(
-						c.GetSpriteFromSheet(Resources.Load(c6 + "lines_sprite.0001") as Texture2D, 128, 128, rightEyebrowCel),
+						c.GetSpriteFromSheet(Resources.Load(rightEyebrowPath + "lines_sprite.0001") as Texture2D, 128, 128, rightEyebrowCel),
 						256,
 						256,
 						mouthOffset
@@ -1366,7 +1366,7 @@ public class Doll {
 				}
 				else
 				{
-					string c7 = "Character/" + hairStyle + "_" + perspective + "_hair_" + hairAction + "_";
+					string hairPath = "Character/" + hairStyle + "_" + perspective + "_hair_" + hairAction + "_";
 					celHashtable[
 					perspective + "hair" +
                             hairStyle+
@@ -1375,8 +1375,8 @@ public class Doll {
                             hairSpriteSheet+
                             hairColor2
 					] = c.CompositeTwoTextures(
-						c.GetSpriteFromSheet(Resources.Load(c7 + "lines_sprite.0001") as Texture2D, 256, 256, hairCel),
-						c.GetSpriteFromSheet(Resources.Load(c7 + "color1_sprite.0001") as Texture2D, 256, 256, hairCel),
+						c.GetSpriteFromSheet(Resources.Load(hairPath + "lines_sprite.0001") as Texture2D, 256, 256, hairCel),
+						c.GetSpriteFromSheet(Resources.Load(hairPath + "color1_sprite.0001") as Texture2D, 256, 256, hairCel),
 						hairColor2
 					);
 					// if the player is riding a bike, he wears a hat!
@@ -2338,15 +2338,15 @@ public class Doll {
 		{
 			int outfitCount = x.GetTier4IDCount(XMLLoad.xmlHashtable, "xml", 0, "char", 0, "setup", 0, "outfit");
 			UnityScript.Lang.Array hairBack = new UnityScript.Lang.Array();
-			Texture2D l0
+			Texture2D hairBackColorSheet
 				= Resources.Load("Character/"+hairStyle+"_"+perspective+"_hairBack_rest_color1_sprite.0001") as Texture2D;
-			Texture l0Lines
+			Texture hairBackLinesSheet
 				= Resources.Load("Character/"+hairStyle+"_"+perspective+"_hairBack_rest_lines_sprite.0001") as Texture2D;
 			// Hair back is only added when its colour sprite exists; lines are optional and set
 			// hasLines accordingly.
-			if(l0)
+			if(hairBackColorSheet)
 			{
-				if(l0Lines)
+				if(hairBackLinesSheet)
 					hairBack.Push(new OutfitPiece("hairBack", hairStyle, true, true, true, false, hairColor, new Color(0, 0, 0), true, 0));
 				else
 					hairBack.Push(new OutfitPiece("hairBack", hairStyle, true, false, true, false, hairColor, new Color(0, 0, 0), true, 0));
@@ -2541,7 +2541,7 @@ public class Doll {
 			// otherwise, precomposite this opaque piece and then pass it to this method again to compose with new array without this piece
 			Texture2D coveredPiece = coveringPiece.Precomposite(0);
 			// remove this outfit piece from the array
-			(pieceArray as System.Collections.CollectionBase).RemoveAt(topInd);
+			pieceArray.RemoveAt(topInd);
 			return c.OverOperator(coveredPiece, SetBodyPart(pieceArray));
 		}
 	}
