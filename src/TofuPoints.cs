@@ -23,10 +23,6 @@ public class TofuPoints : MonoBehaviour
         this.x = new XMLLoad();
     }
 
-    static TofuPoints()
-    {
-    }
-
     public virtual void Start()
     {
         var d = new Doll();
