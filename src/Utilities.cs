@@ -102,21 +102,6 @@ public class Utilities
     }
 
     /// <summary>
-    /// Half extents of the screen around its centre: x and y are +/- half the height, z and w are
-    /// +/- half the width.
-    /// </summary>
-    public virtual Vector4 GetGuiTextureCoordinatesOfScreen()
-    {
-        return new Vector4
-        {
-            x = Screen.height * .5f,
-            y = Screen.height * .5f * -1,
-            z = Screen.width * .5f,
-            w = Screen.width * .5f * -1,
-        };
-    }
-
-    /// <summary>
     /// Scales the coordinate from reference size to the real screen, then converts it to world
     /// space.
     /// </summary>
